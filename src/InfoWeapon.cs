@@ -17,7 +17,13 @@ public class InfoWeapon : MonoBehaviour
         BOM_PLAYER,
         UNKNOWN,
         BOSS5_BAN_TU_MAT,
-        BOM_BOSS5
+        BOM_BOSS5,
+        NORMAL,
+        CHEM,
+        BINH_THUONG,
+        CHAM,
+        STRIKE,
+        ATTACK_GAN_MAU
     }
 
     public TYPE_WEAPON type_weapon = TYPE_WEAPON.UNKNOWN;
@@ -37,6 +43,15 @@ public class InfoWeapon : MonoBehaviour
     public DiemEffectVaCham diemEffectVaCham;
 
     public bool haveParent;
+
+    /// <summary>
+    /// The level camera's shake. Looked up when a bomb goes off, since a prefab cannot hold a scene
+    /// object.
+    /// </summary>
+    private CameraShake cameraShake
+    {
+        get { return CreateMapDuoiDat.Instance.camera.GetComponent<CameraShake>(); }
+    }
 
     private void Start()
     {

@@ -8,7 +8,7 @@ public class MoTaVatThe : MonoBehaviour {
 	/// </summary>
 	public enum TYPE_VATTHE {
 		Land,Player,AttackPlayer,AttackEnemy,Enemy,Boss_Enemy,AttackBossEnemy,Bay_min,
-		Hom_sat,Cua_chan,Cot_set,ThangMay,Item_MuaBom,Boom_MuaBom,Coin,ItemModel,ThangCuonTien,ThangMayMap5,Unknown,
+		Hom_sat,Cua_chan,Cot_set,ThangMay,Item_MuaBom,Boom_MuaBom,Coin,ItemModel,ThangCuonTien,ThangMayMap5,Unknown,Vat_the,ground,
 	};
 	
 	public int enemyLoai = 0;
