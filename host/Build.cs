@@ -32,9 +32,9 @@ public static class Build
     }
 
     /// <summary>A button named after the message its click sends to target.</summary>
-    public static GameObject Button(string name, GameObject target, Transform parent = null, string down = "", string up = "")
+    public static GameObject Button(string name, GameObject target, Transform parent = null, string down = "", string up = "", bool active = true)
     {
-        GameObject go = Obj(name, parent);
+        GameObject go = Obj(name, parent, active: active);
         tk2dUIItem item = Add<tk2dUIItem>(go);
         item.sendMessageTarget = target;
         item.SendMessageOnClickMethodName = name;

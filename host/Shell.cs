@@ -13,7 +13,19 @@ public static class Shell
         Engine.Reset();
         Scenes.Register();
         Engine.LoadScene("StartMainScene");
-        Engine.Frame(Engine.FrameTime);
+        Settle();
+    }
+
+    /// <summary>Runs a frame, and more while each one ends in a scene switch, so that the scene
+    /// on screen has started.</summary>
+    static void Settle()
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            int loads = Engine.SceneLoads;
+            Engine.Frame(Engine.FrameTime);
+            if (loads == Engine.SceneLoads) return;
+        }
     }
 
     /// <summary>Carries out one command; false once the program should end.</summary>
@@ -40,14 +52,19 @@ public static class Shell
         return true;
     }
 
-    /// <summary>Clicks the button on the active object of that name, then runs a frame.</summary>
+    /// <summary>Clicks the button on the active object of that name, then runs a frame. A button
+    /// with a collider takes the touch only while the collider is on.</summary>
     static void Tap(string name)
     {
         tk2dUIItem button = null;
-        Walk(go => { if (button == null && go.name == name) button = go.GetComponent<tk2dUIItem>(); });
+        Walk(go =>
+        {
+            Collider touch = go.GetComponent<Collider>();
+            if (button == null && go.name == name && (touch == null || touch.enabled)) button = go.GetComponent<tk2dUIItem>();
+        });
         if (button == null) { Engine.Print("no button " + name); return; }
         button.Tap();
-        Engine.Frame(Engine.FrameTime);
+        Settle();
     }
 
     static void Show()

@@ -1,9 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The background of map 2.
+/// The background of map 2, which plays its music as every level background does.
 /// </summary>
-public class ControlBgMap2 : MonoBehaviour {
-	public void playMusic () {
-	}
+public class ControlBgMap2 : ControlBg {
 }

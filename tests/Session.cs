@@ -39,6 +39,38 @@ public sealed class Session : IDisposable
         return now;
     }
 
+    /// <summary>Opens a scene straight away, as the game's LoadLevel does, and lets it start.</summary>
+    public string Load(string scene)
+    {
+        Application.LoadLevel(scene);
+        return Run("wait 0.05");
+    }
+
+    /// <summary>The active object of that name in the scene, or null.</summary>
+    public static GameObject Find(string name)
+    {
+        foreach (GameObject root in Engine.Roots)
+        {
+            GameObject found = Find(root.transform, name);
+            if (found != null) return found;
+        }
+        return null;
+    }
+
+    static GameObject Find(Transform t, string name)
+    {
+        if (!t.gameObject.activeSelf) return null;
+        if (t.gameObject.name == name) return t.gameObject;
+        foreach (Transform child in t)
+        {
+            GameObject found = Find(child, name);
+            if (found != null) return found;
+        }
+        return null;
+    }
+
+    public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
+
     public void Dispose()
     {
         Engine.Output = Console.Out;

@@ -8,9 +8,8 @@ public class TitleAndLoadingTests
         using (Session s = new Session())
         {
             string tapped = s.Run("tap clickBtnPlay");
-            Assert.Contains("sound: btnClick", tapped);
-            Assert.EndsWith("scene: LoadingScene\n", tapped.Replace("\r", ""));
-            Assert.Contains("scene: testSpine", s.Run("wait 0.5"));
+            int click = tapped.IndexOf("sound: btnClick"), loading = tapped.IndexOf("scene: LoadingScene");
+            Assert.True(click >= 0 && loading > click && tapped.IndexOf("scene: testSpine") > loading, tapped);
         }
     }
 
@@ -19,7 +18,7 @@ public class TitleAndLoadingTests
     {
         using (Session s = new Session("DAY_GAME=3"))
         {
-            Assert.Contains("scene: SelectMap", s.Run("tap clickBtnPlay", "wait 0.5"));
+            Assert.Contains("scene: SelectMap", s.Run("tap clickBtnPlay"));
         }
     }
 

@@ -17,6 +17,7 @@ namespace UnityEngine
         public static int ErrorCount;
         public static string CurrentScene;
         public static int FrameCount;
+        public static int SceneLoads;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
@@ -86,6 +87,7 @@ namespace UnityEngine
             foreach (GameObject root in new List<GameObject>(roots)) DestroyNow(root);
             pendingDestroy.Clear();
             CurrentScene = name;
+            SceneLoads++;
             Print("scene: " + name);
             building = true;
             try { build(); }
