@@ -5,14 +5,14 @@ using static Build;
 /// The game's scenes, built in code with the objects their scripts read, wired as their public
 /// fields say. Art is blank.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
         Engine.RegisterScene("StartMainScene", StartMainScene);
         Engine.RegisterScene("LoadingScene", LoadingScene);
         Engine.RegisterScene("SelectMap", SelectMapScene);
-        Engine.RegisterScene("shopScene", () => { });
+        Engine.RegisterScene("shopScene", ShopScene);
         Engine.RegisterScene("AchieScene", AchieScene);
         Engine.RegisterScene("testSpine", () => { });
         foreach (string clip in new[] { "inwar", "defeat", "victory" }) Engine.AddResource("Sound/" + clip, new AudioClip(clip));
@@ -96,7 +96,7 @@ public static class Scenes
         for (int i = 1; i <= 5; i++) Text("gift" + i, Add<tk2dSprite>("day" + i, daily.DayReward.transform).transform, (i * 1000).ToString());
         Button("touchBtnReward", reward, reward.transform);
 
-        select.tut = Tutor(go, maps[0]);
+        select.tut = Tutor(go, maps[0], Obj("btnUpgrade"));
     }
 
     /// <summary>The settings popup, hidden until opened; in a level isSelectMap is false.</summary>
@@ -116,7 +116,7 @@ public static class Scenes
     }
 
     /// <summary>The guided tutorial's hand and text over a screen; steps 3 and 4 are tapped on the text.</summary>
-    static Tutorial Tutor(GameObject screen, GameObject map1)
+    static Tutorial Tutor(GameObject screen, GameObject map1, GameObject btnUpgrade)
     {
         GameObject go = Obj("Tutorial");
         Tutorial tut = Add<Tutorial>(go);
@@ -126,8 +126,9 @@ public static class Scenes
         tut.bgText.AddComponent<BoxCollider>().enabled = false;
         tut.textTuturial = Text("textTuturial", tut.bgText.transform);
         tut.btnShop = Button("btnShopTouch", screen, go.transform, active: false);
-        tut.btnUpgrade = Obj("btnUpgrade", go.transform);
-        Add<tk2dSprite>("sprite", tut.btnUpgrade.transform);
+        tut.btnUpgrade = btnUpgrade;
+        btnUpgrade.transform.parent = go.transform;
+        Add<tk2dSprite>("sprite", btnUpgrade.transform);
         return tut;
     }
 

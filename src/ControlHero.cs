@@ -111,7 +111,7 @@ public class ControlHero : MonoBehaviour {
 		// Hero 1 has no purchase path. Any state of 2 or more equips it directly.
 		if(state>=2){
 			setEquipState (1, 1);
-			btnEquips[1].transform.GetChild(1).GetComponent<tk2dTextMesh>().Key="upgrade";
+			btnEquips[1].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key="upgrade";
 			// Sprite 4 is the frame used for the "upgrade" look, and 51 is used for "equip",
 			// matching changeStateHero.
 			btnEquips[1].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(4);
