@@ -14,7 +14,8 @@ public static partial class Scenes
         Engine.RegisterScene("SelectMap", SelectMapScene);
         Engine.RegisterScene("shopScene", ShopScene);
         Engine.RegisterScene("AchieScene", AchieScene);
-        Engine.RegisterScene("testSpine", () => { });
+        Engine.RegisterScene("testSpine", LevelScene);
+        Prefabs.Register();
         foreach (string clip in new[] { "inwar", "defeat", "victory" }) Engine.AddResource("Sound/" + clip, new AudioClip(clip));
         for (int i = 1; i <= 5; i++)
         {

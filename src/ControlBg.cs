@@ -1,15 +1,25 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's background. speed is the player's run speed, set by ControlPlayer. Its AudioSource
-/// plays the level's music.
+/// The level's background. speed is the player's run speed, set by ControlPlayer; the background
+/// scrolls at tileSpeed of it and wraps every widthBg. Its AudioSource plays the level's music.
 /// </summary>
 public class ControlBg : MonoBehaviour {
 	public static float speed;
 	public AudioClip musicBg;
+	public float tileSpeed = 0.5f;
+	public float widthBg = 19.2f;
 
 	void Start () {
 		playMusic();
+	}
+
+	void Update () {
+		float x = transform.localPosition.x - speed * tileSpeed * Time.deltaTime;
+		if (x < -widthBg) {
+			x += widthBg;
+		}
+		transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 	}
 
 	/// <summary>

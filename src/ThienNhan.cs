@@ -111,6 +111,7 @@ public class ThienNhan : MonoBehaviour {
 	public void setupMua()
 	{
 		isMua = true;
+		objectMuaTo.SetActive(true);
 		for(int i = 0; i < arrRenderChange.Count; i++)
 		{
 			Material material = arrRenderChange[i].material;
@@ -122,6 +123,7 @@ public class ThienNhan : MonoBehaviour {
 	public void stopMua()
 	{
 		isMua = false;
+		objectMuaTo.SetActive(false);
 		for(int i = 0; i < arrRenderChange.Count; i++)
 		{
 			Color color = arrRenderChange[i].gameObject.GetComponent<tk2dSprite>().color;

@@ -109,7 +109,14 @@ public class tk2dUIItem : MonoBehaviour
     /// <summary>Presses and releases the button, as a finger does.</summary>
     public void Tap()
     {
-        Send(SendMessageOnDownMethodName);
+        Press();
+        Release();
+    }
+
+    public void Press() { Send(SendMessageOnDownMethodName); }
+
+    public void Release()
+    {
         Send(SendMessageOnUpMethodName);
         Send(SendMessageOnClickMethodName);
     }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's physics: Rigidbody, Collider, BoxCollider, CapsuleCollider and
 // Collision. Bodies move by their velocity, gravity and forces; overlapping boxes (seen from the
 // front, as the game is 2D) send OnTriggerEnter/Stay/Exit or OnCollisionEnter/Stay/Exit; a body
-// that comes down onto a solid collider stops on its top. Nothing more physical than that.
+// that comes down onto a solid collider stops on its top, and one that runs into another body's
+// side stops there. Nothing more physical than that.
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +12,7 @@ namespace UnityEngine
     {
         [SerializeField] Vector3 velocityField;
         public float mass = 1;
+        public float drag;
         public bool useGravity = true;
         public bool isKinematic;
         internal Vector3 force;
@@ -27,6 +29,7 @@ namespace UnityEngine
             if (isKinematic) { force = Vector3.zero; return; }
             Vector3 v = velocityField + force * (dt / mass);
             if (useGravity) v.y += Physics.gravity * dt;
+            v = v * (1 / (1 + drag * dt));
             force = Vector3.zero;
             velocityField = v;
             transform.position = transform.position + v * dt;
@@ -91,7 +94,7 @@ namespace UnityEngine
     {
         public static float gravity = -9.81f;
         /// <summary>How far below a top a body's foot may be and still be put on it.</summary>
-        public static float stepHeight = 0.35f;
+        public static float stepHeight = 0.45f;
         const float touch = 0.01f;
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
@@ -107,10 +110,30 @@ namespace UnityEngine
                 float footBefore = Foot(body, colliders);
                 body.Integrate(dt);
                 if (!body.isKinematic) Land(body, colliders, footBefore);
+                if (!body.isKinematic) Block(body, colliders);
                 body.Settle();
             }
             Contacts(colliders);
         }
+
+        /// <summary>Whether a solid collider lies along the ray within that distance, seen from the
+        /// front; a collider the ray starts in does not count.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
+        {
+            foreach (Component c in Engine.LiveComponents())
+            {
+                Collider col = c as Collider;
+                if (col == null || !col.enabled || col.isTrigger) continue;
+                Bounds b = col.WorldBox();
+                if (Inside(b, origin)) continue;
+                for (float t = 0; t <= distance; t += 0.02f)
+                    if (Inside(b, origin + direction * t)) return true;
+                if (Inside(b, origin + direction * distance)) return true;
+            }
+            return false;
+        }
+
+        static bool Inside(Bounds b, Vector3 p) { return p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y; }
 
         static float Foot(Rigidbody body, List<Collider> colliders)
         {
@@ -140,6 +163,28 @@ namespace UnityEngine
                         v.y = 0;
                         body.velocity = v;
                     }
+                }
+            }
+        }
+
+        /// <summary>Stops a body that moves sideways into another body's solid collider at its side.</summary>
+        static void Block(Rigidbody body, List<Collider> colliders)
+        {
+            float vx = body.velocity.x;
+            if (vx == 0) return;
+            foreach (Collider own in colliders)
+            {
+                if (own.isTrigger || own.AttachedBody() != body) continue;
+                foreach (Collider other in colliders)
+                {
+                    Rigidbody otherBody = other.AttachedBody();
+                    if (other.isTrigger || otherBody == null || otherBody == body) continue;
+                    Bounds a = own.WorldBox(), b = other.WorldBox();
+                    if (a.min.y >= b.max.y - touch || b.min.y >= a.max.y - touch) continue;
+                    float push = 0;
+                    if (vx > 0 && a.max.x > b.min.x && a.center.x < b.center.x) push = b.min.x - a.max.x;
+                    else if (vx < 0 && a.min.x < b.max.x && a.center.x > b.center.x) push = b.max.x - a.min.x;
+                    if (push != 0) body.transform.position = body.transform.position + new Vector3(push, 0, 0);
                 }
             }
         }
