@@ -70,7 +70,7 @@ public static partial class Scenes
 
         control.muaBom = BombRain(cam.transform);
         control.tutorialGamePlay = Tutorial(cam.transform, pause, control.itemButtons[0]);
-        Weather(bg, map);
+        Weather(cam.transform, map);
         if (map >= 2) Props(mid.transform, map);
         TestPieces(mid.transform, hud.transform);
     }
@@ -174,7 +174,7 @@ public static partial class Scenes
 
     /// <summary>Weather: lightning sets, the flash, heavy rain and the sprites that rain greys; the
     /// map's own set parents.</summary>
-    static void Weather(ControlBg bg, int map)
+    static void Weather(Transform cam, int map)
     {
         GameObject go = Obj("ThienNhan");
         ThienNhan weather = Add<ThienNhan>(go);
@@ -183,8 +183,8 @@ public static partial class Scenes
         weather.parentMap3Set = Obj("parentMap3Set").transform;
         weather.parentMap4Set = Obj("parentMap4Set").transform;
         weather.parentMap5Set = Obj("parentMap5Set").transform;
-        weather.objectMuaTo = Obj("muaTo", bg.transform);
-        weather.samChop = Add<SamChop>("samChop", bg.transform);
+        weather.objectMuaTo = Obj("muaTo", cam);
+        weather.samChop = Add<SamChop>("samChop", cam);
         Add<tk2dSlicedSprite>(weather.samChop.gameObject);
         Add<Renderer>(weather.samChop.gameObject);
         HideAnimationStop[] sets = new HideAnimationStop[4];
@@ -198,7 +198,7 @@ public static partial class Scenes
         weather.arrRenderChange = new List<Renderer>();
         foreach (string layer in new[] { "bgFar", "bgNear" })
         {
-            GameObject sprite = Obj(layer, bg.transform);
+            GameObject sprite = Obj(layer, cam, 0, 0, 20);
             Add<tk2dSprite>(sprite);
             weather.arrRenderChange.Add(Add<Renderer>(sprite));
         }

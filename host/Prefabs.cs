@@ -243,6 +243,8 @@ public static class Prefabs
         ControlPlayer player = Add<ControlPlayer>(go);
         player.speed = new Vector2(4, 4);
         player.hp = player.fullHp = 100;
+        player.timeFzzeAttack = 0.3f;
+        player.timeFzzeHit = 1;
         player.isNguoiMayBanXa = vehicle;
         player.componentDie = Engine.MakeAsset(() => Explosion("playerDie"));
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start program's part of the engine: loads the first scene and carries out the typed
-/// commands (tap, wait, show, prefs, quit).
+/// commands (tap, hold, wait, show, prefs, quit).
 /// </summary>
 public static class Shell
 {
@@ -36,7 +36,13 @@ public static class Shell
         string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
         switch (words[0])
         {
-            case "tap": Tap(arg); break;
+            case "tap": Tap(arg, 0); break;
+            case "hold":
+                string[] held = arg.Split(' ');
+                float time;
+                if (held.Length == 2 && float.TryParse(held[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out time)) Tap(held[0], time);
+                else Engine.Print("hold takes a button and a number of seconds");
+                break;
             case "wait":
                 float seconds;
                 if (float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) Engine.Run(seconds);
@@ -47,14 +53,15 @@ public static class Shell
                 foreach (KeyValuePair<string, int> pair in PlayerPrefs.All()) Engine.Print(pair.Key + "=" + pair.Value);
                 break;
             case "quit": return false;
-            default: Engine.Print("commands: tap NAME, wait SECONDS, show, prefs, quit"); break;
+            default: Engine.Print("commands: tap NAME, hold NAME SECONDS, wait SECONDS, show, prefs, quit"); break;
         }
         return true;
     }
 
-    /// <summary>Clicks the button on the active object of that name, then runs a frame. A button
-    /// with a collider takes the touch only while the collider is on.</summary>
-    static void Tap(string name)
+    /// <summary>Presses the button on the active object of that name, keeps it down for that long,
+    /// lets it go, then runs a frame. A button with a collider takes the touch only while the
+    /// collider is on.</summary>
+    static void Tap(string name, float seconds)
     {
         tk2dUIItem button = null;
         Walk(go =>
@@ -63,7 +70,9 @@ public static class Shell
             if (button == null && go.name == name && (touch == null || touch.enabled)) button = go.GetComponent<tk2dUIItem>();
         });
         if (button == null) { Engine.Print("no button " + name); return; }
-        button.Tap();
+        button.Press();
+        Engine.Run(seconds);
+        button.Release();
         Settle();
     }
 

@@ -44,6 +44,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene and resource: a new start of the player.</summary>
         public static void Reset()
         {
+            foreach (GameObject root in new List<GameObject>(roots)) DestroyNow(root);
             roots.Clear(); resources.Clear(); scenes.Clear(); pendingDestroy.Clear();
             pendingScene = null; CurrentScene = null; building = assetMode = false;
             time = frameDelta = fixedAccumulator = 0; FrameCount = 0; ErrorCount = 0;
