@@ -117,7 +117,7 @@ public static partial class Scenes
     }
 
     /// <summary>Bomb rain, over the screen: rockets that fall and blow up where they land.</summary>
-    static MuaBom BombRain(Transform cam)
+    public static MuaBom BombRain(Transform cam)
     {
         GameObject go = Obj("MuaBom", cam, 0, 0, 10);
         MuaBom rain = Add<MuaBom>(go);

@@ -51,6 +51,17 @@ public static class Prefabs
         for (int m = 1; m <= 5; m++) { Enemy("S1M" + m, false, false); Enemy("S2M" + m, true, false); }
         for (int b = 1; b <= 5; b++) Enemy("Boss" + b, true, true);
 
+        Add("Bay/RainBom", () =>
+        {
+            MuaBom rain = Scenes.BombRain(null);
+            GameObject pickup = rain.item;
+            Add<MoTaVatThe>(pickup).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.Item_MuaBom;
+            BoxCollider box = Add<BoxCollider>(pickup);
+            box.isTrigger = true;
+            box.center = new Vector3(0, 0.5f, 0);
+            return rain.gameObject;
+        });
+
         for (int p = 1; p <= 4; p++) { int id = p; Add("P" + id, () => Player("P" + id, false)); }
         for (int v = 1; v <= 4; v++) { int id = v; Add("Vehicle" + id, () => Player("Vehicle" + id, true)); }
     }
@@ -158,7 +169,7 @@ public static class Prefabs
             box.size = new Vector3(boss ? 1.6f : 0.8f, boss ? 2 : 1.2f, 1);
             ControlRobot robot = Add<ControlRobot>(go);
             robot.isBoss = boss;
-            robot.hp = boss ? 30 : 3;
+            robot.hp = boss ? 300 : 30;
             robot.damAttack1 = boss ? 10 : 5;
             robot.damAttack2 = boss ? 15 : 8;
             robot.rangeAttack1 = ranged ? 5 : 1.2f;
@@ -243,6 +254,7 @@ public static class Prefabs
         ControlPlayer player = Add<ControlPlayer>(go);
         player.speed = new Vector2(4, 4);
         player.hp = player.fullHp = 100;
+        player.damAttack = player.damAttackThuc = 10;
         player.timeFzzeAttack = 0.3f;
         player.timeFzzeHit = 1;
         player.isNguoiMayBanXa = vehicle;

@@ -8,9 +8,21 @@ public static class Level
     /// <summary>The level of that map, quest and level, on a save with these values.</summary>
     public static Session Start(int map, CreateMapDuoiDat.MODEL_GAME model, int lv = 1, params string[] saved)
     {
+        return Start(map, model, lv, null, saved);
+    }
+
+    /// <summary>The same, with the items chosen in the shop (the title clears them).</summary>
+    public static Session Start(int map, CreateMapDuoiDat.MODEL_GAME model, int lv, int[] items, params string[] saved)
+    {
         List<string> all = new List<string> { "DAY_GAME=2", "COUNT_TUTORIAL=-1" };
         all.AddRange(saved);
         Session s = new Session(all.ToArray());
+        if (items != null)
+        {
+            ControlCreate.idItem1 = items[0];
+            ControlCreate.idItem2 = items[1];
+            ControlCreate.idItem3 = items[2];
+        }
         CreateMapDuoiDat.indexMap1 = map;
         CreateMapDuoiDat.lvMap = lv;
         CreateMapDuoiDat.modelGame = model;

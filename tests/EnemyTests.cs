@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using MODEL = CreateMapDuoiDat.MODEL_GAME;
+
+public class EnemyTests
+{
+    [Fact]
+    public void EnemiesOfTheMapAppearAheadTurnCloseInAttackAndAreRecycledBehind()
+    {
+        using (Session s = Level.Start(3, MODEL.COUNT_TIME))
+        {
+            s.Run("wait 0.2");
+            List<ControlRobot> shown = Level.Enemies();
+            Assert.NotEmpty(shown);
+            foreach (ControlRobot e in shown)
+            {
+                Assert.Matches("^(R7|S5|SU2|R8|S1M3|S2M3)\\(Clone\\)$", e.name);
+                Assert.True(e.transform.position.x > ControlCreate.player.transform.position.x + 4);
+            }
+            ControlRobot first = shown[0];
+            HashSet<ControlRobot.TYPE_STATE_ROBOT> seen = new HashSet<ControlRobot.TYPE_STATE_ROBOT>();
+            Session.Get<tk2dUIItem>("touchBlock").Press();
+            for (int i = 0; i < 200 && first.gameObject.activeSelf; i++)
+            {
+                s.Run("wait 0.05");
+                seen.Add(first.type_state);
+            }
+            Assert.False(first.checkFlip);
+            Assert.Contains(ControlRobot.TYPE_STATE_ROBOT.MOVE, seen);
+            Assert.True(seen.Contains(ControlRobot.TYPE_STATE_ROBOT.ATTACK1) || seen.Contains(ControlRobot.TYPE_STATE_ROBOT.ATTACK2));
+            Assert.Equal(100, Level.Player.hp);
+            Session.Get<tk2dUIItem>("touchBlock").Release();
+
+            Level.MovePlayer(first.transform.position.x + 40, 0.8f);
+            s.Run("wait 0.2");
+            Assert.False(first.gameObject.activeSelf);
+            Assert.DoesNotContain(first.gameObject, CreateMapDuoiDat.Instance.arrEnemyShow);
+        }
+    }
+
+    [Fact]
+    public void ThePlayersHitsHurtAnEnemyUntilItDiesAndItsHitsTakeThePlayersHealth()
+    {
+        using (Session s = Level.Start(3, MODEL.COUNT_KILL, 1, "INFO_ACHIEVE0=4"))
+        {
+            GameObject go = Level.Place("Enemy/R7SkeletonAnimation", 4, 0.8f);
+            ControlRobot enemy = go.GetComponent<ControlRobot>();
+            enemy.setupRobotTuTA();
+            enemy.timeActiveAttack = 100;
+            Level.MovePlayer(2.6f, 0.8f);
+            Assert.Contains("sound: s_enemyHit", s.Run("wait 0.1", "tap touchAttack", "wait 0.2"));
+            Assert.Equal(20, enemy.hp);
+            Assert.Equal(ControlRobot.TYPE_STATE_ROBOT.HIT, enemy.type_state);
+            s.Run("wait 0.4", "tap touchAttack", "wait 0.4", "tap touchAttack", "wait 0.2");
+            Assert.Equal(ControlRobot.TYPE_STATE_ROBOT.DIE, enemy.type_state);
+            Assert.False(go.activeSelf);
+            Assert.Equal(5, DetailAchieve.getAchie(0));
+            Assert.Contains("txtQuest: 1/22", s.Run("show"));
+
+            GameObject other = Level.Place("Enemy/R7SkeletonAnimation", 4, 0.8f);
+            ControlRobot robot = other.GetComponent<ControlRobot>();
+            robot.timeActiveAttack = 0.1f;
+            robot.setupRobotTuTA();
+            Level.MovePlayer(3, 0.8f);
+            s.Run("wait 1.5");
+            Assert.True(Level.Player.hp < 100);
+        }
+    }
+
+    [Fact]
+    public void TheBossAppearsAtTheMapsEndAndItsDeathWinsTheLevel()
+    {
+        using (Session s = Level.Start(1, MODEL.END_GAME, 1, "DAY_GAME=1", "TYPE_QUEST1=1"))
+        {
+            s.Run("wait 0.5");
+            Level.MovePlayer(ControlCreate.rangeMap, 10);
+            string appear = s.Run("wait 0.5");
+            Assert.Contains("sound: s_gapBoss", appear);
+            Assert.Contains("sound: s_BossXuatHien", appear);
+            ControlRobot boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss1(Clone)").GetComponent<ControlRobot>();
+            Assert.True(Level.Player.isBoss);
+            Assert.Equal(0, DetailAchieve.getAchie(1));
+            boss.robotDie();
+            string won = s.Run("wait 0.2", "show");
+            Assert.Contains("sound: s_Victory", won);
+            Assert.Contains("txtWinGold: 110", won);
+            Assert.Equal(1, DetailAchieve.getAchie(1));
+            Assert.Equal(2, SelectMap.getDay());
+        }
+    }
+
+    [Fact]
+    public void BossFiveFightsInItsArenaAndTheBossOfMapFourWaitsFirst()
+    {
+        using (Session s = Level.Start(5, MODEL.END_GAME))
+        {
+            s.Run("wait 0.5");
+            Level.MovePlayer(ControlCreate.rangeMap, 0.8f);
+            s.Run("wait 0.3");
+            GameObject boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss5(Clone)");
+            Assert.Equal(4, boss.transform.position.x);
+            Assert.InRange(ControlCreate.player.transform.position.x, 0.8f, 3.2f);
+            Assert.Equal(0, Session.Find("Camera").transform.position.x);
+            s.Run("wait 1");
+            Assert.InRange(ControlCreate.player.transform.position.x, 2, 3.2f);
+            boss.GetComponent<ControlRobot>().hp = 1;
+            Assert.Contains("sound: s_Victory", s.Run("tap touchAttack", "wait 0.3"));
+        }
+        using (Session s = Level.Start(4, MODEL.END_GAME))
+        {
+            s.Run("wait 0.5");
+            Level.MovePlayer(ControlCreate.rangeMap, 0.8f);
+            s.Run("wait 0.3");
+            ControlRobot boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss4(Clone)").GetComponent<ControlRobot>();
+            Assert.Equal(ControlRobot.TYPE_STATE_ROBOT.IDLE, boss.type_state);
+            Assert.True(Level.Field<float>(boss, "countTimePause") > 1);
+        }
+    }
+}
