@@ -182,15 +182,8 @@ namespace UnityEngine
         internal static List<MonoBehaviour> LiveBehaviours()
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (GameObject root in roots) CollectLive(root.transform, list);
+            foreach (Component c in LiveComponents()) if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
             return list;
-        }
-
-        static void CollectLive(Transform t, List<MonoBehaviour> list)
-        {
-            if (!t.gameObject.activeField || t.gameObject.destroyed) return;
-            foreach (Component c in t.gameObject.components) if (c is MonoBehaviour && !c.destroyed) list.Add((MonoBehaviour)c);
-            foreach (Transform child in t.children) CollectLive(child, list);
         }
 
         internal static List<Component> LiveComponents()
