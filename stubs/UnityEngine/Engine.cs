@@ -53,7 +53,6 @@ namespace UnityEngine
         }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
-        public static IEnumerable<string> SceneNames { get { return scenes.Keys; } }
 
         /// <summary>Objects made inside build are prefabs: kept out of the scene until instantiated.</summary>
         public static GameObject MakeAsset(Func<GameObject> build)
