@@ -91,22 +91,19 @@ public class ControlUpgrade : MonoBehaviour {
 		if (level >= maxLevel) {
 			return;
 		}
-		if (level < maxLevel - 1) {
-			if (GameSetting.getGold() < valueGold[level]) {
-				notification.SetActive(true);
-				notification.GetComponent<Notification>().txtNotification.Key = "no_money";
-				return;
-			}
-			GameSetting.setGold(GameSetting.getGold() - valueGold[level]);
-			StartCoroutine(tmGold.GetComponent<EffectGold>().setTien(GameSetting.getGold()));
-		} else {
-			if (GameSetting.getGem() < valueGem) {
-				notification.SetActive(true);
-				notification.GetComponent<Notification>().txtNotification.Key = "no_money";
-				return;
-			}
-			GameSetting.setGem(GameSetting.getGem() - valueGem);
+		bool isGem = level == maxLevel - 1;
+		int value = isGem ? valueGem : valueGold[level];
+		if ((isGem ? GameSetting.getGem() : GameSetting.getGold()) < value) {
+			notification.SetActive(true);
+			notification.GetComponent<Notification>().txtNotification.Key = "no_money";
+			return;
+		}
+		if (isGem) {
+			GameSetting.setGem(GameSetting.getGem() - value);
 			StartCoroutine(tmGem.GetComponent<EffectGold>().setTien(GameSetting.getGem()));
+		} else {
+			GameSetting.setGold(GameSetting.getGold() - value);
+			StartCoroutine(tmGold.GetComponent<EffectGold>().setTien(GameSetting.getGold()));
 		}
 		SoundManager.Instance.nangcap();
 		setUpgradeItem(curItem, curHero, level + 1);
