@@ -248,7 +248,10 @@ public static class Prefabs
         capsule.height = 1.2f;
         capsule.center = new Vector3(0, 0.6f, 0);
         Add<BoxRaycasting>(go);
-        Add<SkeletonAnimation>(go);
+        SkeletonAnimation spine = Add<SkeletonAnimation>(go);
+        spine.skeletonData = new SkeletonData();
+        foreach (string clip in new[] { "attack1", "attack2", "hit" }) spine.skeletonData.animations[clip] = 0.6f;
+        Add<PlayerSke>(go);
         LandBac bac = Add<LandBac>(go);
         bac.objectBong = Obj("bong", go.transform, active: false);
         ControlPlayer player = Add<ControlPlayer>(go);
@@ -258,6 +261,13 @@ public static class Prefabs
         player.timeFzzeAttack = 0.3f;
         player.timeFzzeHit = 1;
         player.isNguoiMayBanXa = vehicle;
+        player.speedAttack = 1;
+        player.sendMessageTarget = go;
+        player.SendMessageAttackDamThangMethodName = "skeAttackDamThang";
+        player.SendMessageAttackDamLenMethodName = "skeAttackDamLen";
+        player.SendMessageMoveMethodName = "skeMove";
+        player.SendMessageHitMethodName = "skeHit";
+        player.SendMessageBlockMethodName = "skeBlock";
         player.componentDie = Engine.MakeAsset(() => Explosion("playerDie"));
 
         player.attackThang = Obj("attackThang", go.transform);

@@ -105,6 +105,7 @@ public class EnemyTests
             s.Run("wait 1");
             Assert.InRange(ControlCreate.player.transform.position.x, 2, 3.2f);
             boss.GetComponent<ControlRobot>().hp = 1;
+            boss.GetComponent<ControlRobot>().tileBlock = 0;
             Assert.Contains("sound: s_Victory", s.Run("tap touchAttack", "wait 0.3"));
         }
         using (Session s = Level.Start(4, MODEL.END_GAME))

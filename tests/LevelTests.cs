@@ -81,19 +81,31 @@ public class LevelTests
     }
 
     [Fact]
-    public void AttackSwapsTheTwoHitsAndBlockHoldsUntilLetGo()
+    public void AnAttackEndsWithItsClipATapDuringItQueuesTheNextHitAndBlockHoldsUntilLetGo()
     {
         using (Session s = Level.Start(3, MODEL.COUNT_TIME))
         {
+            foreach (ControlRobot e in Level.Enemies()) e.gameObject.SetActive(false);
             Transform blades = Level.Player.attackThang.transform;
-            s.Run("tap touchAttack", "wait 0.2");
+            SkeletonAnimation hero = ControlCreate.player.GetComponent<SkeletonAnimation>();
+            s.Run("wait 0.5", "tap touchAttack", "wait 0.2");
             Assert.True(blades.gameObject.activeSelf && blades.GetChild(1).gameObject.activeSelf && !blades.GetChild(0).gameObject.activeSelf);
-            s.Run("tap touchAttack", "wait 0.2");
-            Assert.True(blades.GetChild(1).gameObject.activeSelf);
-            s.Run("wait 0.3", "tap touchAttack", "wait 0.2");
-            Assert.True(blades.GetChild(0).gameObject.activeSelf && !blades.GetChild(1).gameObject.activeSelf);
+            Assert.Equal("attack2", hero.state.ToString());
+            s.Run("wait 0.5");
+            Assert.False(blades.gameObject.activeSelf);
+            Assert.Equal(ControlPlayer.TYPE_STATE.RUN, Level.Player.type_state);
+            float x = ControlCreate.player.transform.position.x;
+            s.Run("wait 0.5");
+            Assert.True(ControlCreate.player.transform.position.x > x + 1);
+            Assert.False(blades.gameObject.activeSelf);
 
-            s.Run("wait 1", "hold touchBlock 0.5");
+            s.Run("tap touchAttack", "wait 0.45", "tap touchAttack", "wait 0.25");
+            Assert.Equal("attack2", hero.state.ToString());
+            Assert.True(blades.gameObject.activeSelf && blades.GetChild(1).gameObject.activeSelf && !blades.GetChild(0).gameObject.activeSelf);
+            s.Run("wait 0.6");
+            Assert.False(blades.gameObject.activeSelf);
+
+            s.Run("hold touchBlock 0.5");
             Assert.Equal(ControlPlayer.TYPE_STATE.RUN, Level.Player.type_state);
             Assert.False(Level.Player.checkBlock);
         }
@@ -152,10 +164,11 @@ public class LevelTests
     {
         using (Session s = Level.Start(3, MODEL.COUNT_TIME, 2))
         {
-            Level.Place("Bay/BayMin", 5, 0.8f);
+            GameObject mine = Level.Place("Bay/BayMin", 5, 0.8f);
             Assert.Contains("sound: s_PlayerHit", s.Run("wait 1.5"));
             Assert.Equal(70, Level.Player.hp);
             Assert.Contains("txtHp: 70/100", s.Run("show"));
+            mine.SetActive(false);
 
             s.Run("wait 1.6");
             Level.Place("Bay/CotSet", 9, 1.8f);
