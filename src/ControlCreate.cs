@@ -254,9 +254,13 @@ public class ControlCreate : MonoBehaviour {
 
 	/// <summary>
 	/// A robot died: the kill counts for the quest and the achievements, kills close together make
-	/// a combo, and it may drop a coin or an item. A boss's death wins the level.
+	/// a combo, and it may drop a coin or an item. A boss's death wins the level. Robots cleared
+	/// away once the level has ended count for nothing.
 	/// </summary>
 	public void addKill (Vector3 position, bool isBoss) {
+		if (isEndGame) {
+			return;
+		}
 		countKill++;
 		DetailAchieve.setAchie(0, DetailAchieve.getAchie(0) + 1);
 		countCombo = countTimeCombo > 0 ? countCombo + 1 : 1;
@@ -266,8 +270,6 @@ public class ControlCreate : MonoBehaviour {
 		}
 		if (isBoss) {
 			setupEndGameWhileBossDie();
-		}
-		if (isEndGame) {
 			return;
 		}
 		int tile = Random.Range(0, 100);

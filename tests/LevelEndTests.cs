@@ -34,7 +34,7 @@ public class LevelEndTests
             Assert.Equal(4, SelectMap.getLevelQuest(3));
             Assert.InRange(SelectMap.getTypeQuest(3), 2, 5);
             Assert.Equal(1, DetailAchieve.getAchie(2));
-            Assert.True(DetailAchieve.getAchie(0) >= 26);
+            Assert.Equal(26, DetailAchieve.getAchie(0));
             Assert.False(Session.Find("touchAttack") != null);
             string back = s.Run("tap backToMap");
             Assert.Contains("scene: LoadingScene", back);
