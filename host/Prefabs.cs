@@ -236,7 +236,8 @@ public static class Prefabs
     }
 
     /// <summary>A hero (P1 to P4) or a vehicle that shoots (Vehicle1 to Vehicle4): ControlPlayer with
-    /// its body, feelers, weapons and the effects its items show.</summary>
+    /// its body, feelers, weapons and the effects its items show. A vehicle's weapons sit ahead of it,
+    /// where its shots leave from.</summary>
     static GameObject Player(string name, bool vehicle)
     {
         GameObject go = Obj(name);
@@ -272,16 +273,20 @@ public static class Prefabs
 
         player.attackThang = Obj("attackThang", go.transform);
         GameObject effect = Engine.MakeAsset(() => Explosion("spark"));
+        // A shot outruns its vehicle (up to 17.8 a second): the police cars' (1, 2) moves by its
+        // speed a frame, the monsters' (3, 4) by three times it.
+        float shotSpeed = name == "Vehicle3" || name == "Vehicle4" ? 0.15f : 0.4f;
         GameObject shot = vehicle ? Engine.MakeAsset(() =>
         {
-            GameObject b = Bullet("playerShot", MoTaVatThe.TYPE_VATTHE.AttackPlayer, 0.15f);
+            GameObject b = Bullet("playerShot", MoTaVatThe.TYPE_VATTHE.AttackPlayer, shotSpeed);
             b.GetComponent<MoveScript>().direction = new Vector2(1, 0);
             return b;
         }) : null;
         foreach (string hit in new[] { "attackNgang1", "attackNgang2" })
         {
             GameObject weapon = Weapon(hit, player.attackThang.transform, vehicle ? InfoWeapon.TYPE_WEAPON.BAN_XA : InfoWeapon.TYPE_WEAPON.NORMAL,
-                MoTaVatThe.TYPE_VATTHE.AttackPlayer, new Vector3(0.8f, 0.6f, 0), new Vector3(1.2f, 1, 1));
+                MoTaVatThe.TYPE_VATTHE.AttackPlayer, vehicle ? Vector3.zero : new Vector3(0.8f, 0.6f, 0), new Vector3(1.2f, 1, 1));
+            if (vehicle) weapon.transform.localPosition = new Vector3(0.8f, 0.6f, 0);
             InfoWeapon info = weapon.GetComponent<InfoWeapon>();
             info.prefabBullet = shot;
             info.diemEffectVaCham = Add<DiemEffectVaCham>(weapon);

@@ -205,11 +205,19 @@ public class ControlCreate : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stops the player's actions when it dies or its vehicle is hit; a vehicle's come back when it
-	/// is gone.
+	/// Stops the player's actions when it dies or its vehicle is hit; a hit vehicle's come back when
+	/// its hit freeze is over, unless the level has ended by then.
 	/// </summary>
 	public void stopAllAction () {
 		stopActionBtn();
+		StartCoroutine(resumeAfterHit(player.GetComponent<ControlPlayer>().timeFzzeHit));
+	}
+
+	private System.Collections.IEnumerator resumeAfterHit (float time) {
+		yield return new WaitForSeconds(time);
+		if (!isEndGame && player.activeSelf) {
+			resumeActionBtn();
+		}
 	}
 
 	public void pauseGame () {

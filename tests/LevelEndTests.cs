@@ -140,7 +140,7 @@ public class LevelEndTests
         {
             Assert.Contains("useVehicleCount: x2", s.Run("show"));
             GameObject hero = ControlCreate.player;
-            Assert.Contains("sound: s_bienhinh", s.Run("wait 0.5", "tap useVehicle"));
+            Assert.Contains("sound: s_bienhinh", s.Run("wait 1", "tap useVehicle"));
             Assert.Equal("Vehicle1(Clone)", ControlCreate.player.name);
             Assert.False(hero.activeSelf);
             Assert.Equal(240, Level.Player.hp);
@@ -149,9 +149,16 @@ public class LevelEndTests
             Assert.Equal(1, ControlVehicles.getNumVer(1));
             Assert.DoesNotContain("s_bienhinh", s.Run("tap useVehicle"));
 
-            Assert.NotNull(s.Run("tap touchAttack", "wait 0.1"));
-            Assert.NotNull(Session.Find("playerShot(Clone)"));
+            ControlRobot robot = Level.Place("Enemy/R7SkeletonAnimation", ControlCreate.player.transform.position.x + 4, 0.8f).GetComponent<ControlRobot>();
+            robot.setupRobotTuTA();
+            robot.timeActiveAttack = 100;
+            Assert.Contains("sound: s_enemyDie", s.Run("tap touchAttack", "wait 0.3"));
 
+            Level.Place("Bay/BayMin", ControlCreate.player.transform.position.x + 1, 0.8f);
+            Assert.DoesNotContain("button: touchAttack", s.Run("wait 0.3", "show"));
+            Assert.True(Level.Player.hp < 240);
+            Assert.Contains("button: touchAttack", s.Run("wait 1", "show"));
+            s.Run("wait 0.5");
             Level.Player.hp = 1;
             Level.Place("Bay/BayMin", ControlCreate.player.transform.position.x + 1, 0.8f);
             s.Run("wait 1");
