@@ -163,7 +163,6 @@ public static class Prefabs
             Add<AudioSource>(go);
             Rigidbody body = Add<Rigidbody>(go);
             body.mass = 10;
-            body.drag = 5;
             BoxCollider box = Add<BoxCollider>(go);
             box.center = new Vector3(0, boss ? 1 : 0.6f, 0);
             box.size = new Vector3(boss ? 1.6f : 0.8f, boss ? 2 : 1.2f, 1);

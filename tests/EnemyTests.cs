@@ -69,7 +69,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void TheBossAppearsAtTheMapsEndAndItsDeathWinsTheLevel()
+    public void TheBossAppearsAtTheMapsEndInTheHerosWayAndItsDeathWinsTheLevel()
     {
         using (Session s = Level.Start(1, MODEL.END_GAME, 1, "DAY_GAME=1", "TYPE_QUEST1=1"))
         {
@@ -80,6 +80,9 @@ public class EnemyTests
             Assert.Contains("sound: s_BossXuatHien", appear);
             ControlRobot boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss1(Clone)").GetComponent<ControlRobot>();
             Assert.True(Level.Player.isBoss);
+            s.Run("wait 3");
+            Assert.True(ControlCreate.player.transform.position.x < boss.transform.position.x);
+            Assert.Equal(ControlCreate.player.transform.position.y, boss.transform.position.y, 1);
             Assert.Equal(0, DetailAchieve.getAchie(1));
             boss.robotDie();
             string won = s.Run("wait 0.2", "show");

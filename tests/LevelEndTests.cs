@@ -149,6 +149,7 @@ public class LevelEndTests
             Assert.Equal(1, ControlVehicles.getNumVer(1));
             Assert.DoesNotContain("s_bienhinh", s.Run("tap useVehicle"));
 
+            foreach (ControlRobot e in Level.Enemies()) e.gameObject.SetActive(false);
             ControlRobot robot = Level.Place("Enemy/R7SkeletonAnimation", ControlCreate.player.transform.position.x + 4, 0.8f).GetComponent<ControlRobot>();
             robot.setupRobotTuTA();
             robot.timeActiveAttack = 100;
@@ -160,7 +161,7 @@ public class LevelEndTests
             Assert.Contains("button: touchAttack", s.Run("wait 1", "show"));
             s.Run("wait 0.5");
             Level.Player.hp = 1;
-            Level.Place("Bay/BayMin", ControlCreate.player.transform.position.x + 1, 0.8f);
+            Level.Place("Bay/BayMin", ControlCreate.player.transform.position.x, 0.8f);
             s.Run("wait 1");
             Assert.Same(hero, ControlCreate.player);
             Assert.True(hero.activeSelf);

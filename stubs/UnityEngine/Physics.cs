@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's physics: Rigidbody, Collider, BoxCollider, CapsuleCollider and
 // Collision. Bodies move by their velocity, gravity and forces; overlapping boxes (seen from the
 // front, as the game is 2D) send OnTriggerEnter/Stay/Exit or OnCollisionEnter/Stay/Exit; a body
-// that comes down onto a solid collider stops on its top, and one that runs into another body's
+// that comes down onto a solid collider stops on its top (a capsule only with its middle over it,
+// and nothing on a capsule's round top: they slide off), and one that runs into another body's
 // side stops there. Nothing more physical than that.
 using System;
 using System.Collections.Generic;
@@ -106,7 +107,8 @@ namespace UnityEngine
             foreach (Component c in live)
             {
                 Rigidbody body = c as Rigidbody;
-                if (body == null || body.IsSleeping()) continue;
+                // A body at rest still falls once what held it up has gone, as Unity wakes it.
+                if (body == null) continue;
                 float footBefore = Foot(body, colliders);
                 body.Integrate(dt);
                 if (!body.isKinematic) Land(body, colliders, footBefore);
@@ -150,6 +152,8 @@ namespace UnityEngine
             foreach (Collider own in colliders)
             {
                 if (own.isTrigger || own.AttachedBody() != body) continue;
+                float slide = 0;
+                bool landed = false;
                 foreach (Collider other in colliders)
                 {
                     if (other.isTrigger || other.AttachedBody() == body) continue;
@@ -158,12 +162,22 @@ namespace UnityEngine
                     float top = b.max.y;
                     if (a.min.y < top && footBefore >= top - stepHeight && a.max.y > top)
                     {
+                        if (own is CapsuleCollider ? a.center.x < b.min.x || a.center.x > b.max.x : other is CapsuleCollider)
+                        {
+                            // A capsule's round bottom does not rest on a corner past its middle,
+                            // and nothing rests on its round top: unless something else holds the
+                            // body up, it slides off to its side.
+                            slide = a.center.x < b.center.x ? b.min.x - a.max.x - 2 * touch : b.max.x - a.min.x + 2 * touch;
+                            continue;
+                        }
+                        landed = true;
                         body.transform.position = body.transform.position + new Vector3(0, top - a.min.y, 0);
                         Vector3 v = body.velocity;
                         v.y = 0;
                         body.velocity = v;
                     }
                 }
+                if (!landed) body.transform.position = body.transform.position + new Vector3(slide, 0, 0);
             }
         }
 
