@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine's physics: Rigidbody, Collider, BoxCollider, CapsuleCollider and
 // Collision. Bodies move by their velocity, gravity and forces; overlapping boxes (seen from the
 // front, as the game is 2D) send OnTriggerEnter/Stay/Exit or OnCollisionEnter/Stay/Exit; a body
-// that comes down onto a solid collider stops on its top (a capsule only with its middle over it,
-// and nothing on a capsule's round top: they slide off), and one that runs into another body's
+// that comes down onto a solid collider stops on its top (onto another body only from above, and
+// nothing rests on a capsule's round top: it slides off), and one that runs into another body's
 // side stops there. Nothing more physical than that.
 using System;
 using System.Collections.Generic;
@@ -160,13 +160,13 @@ namespace UnityEngine
                     Bounds a = own.WorldBox(), b = other.WorldBox();
                     if (a.max.x <= b.min.x || a.min.x >= b.max.x) continue;
                     float top = b.max.y;
-                    if (a.min.y < top && footBefore >= top - stepHeight && a.max.y > top)
+                    // Onto another body only from above: its side stops a body (Block).
+                    if (a.min.y < top && footBefore >= top - (other.AttachedBody() != null ? touch : stepHeight) && a.max.y > top)
                     {
-                        if (own is CapsuleCollider ? a.center.x < b.min.x || a.center.x > b.max.x : other is CapsuleCollider)
+                        if (other is CapsuleCollider)
                         {
-                            // A capsule's round bottom does not rest on a corner past its middle,
-                            // and nothing rests on its round top: unless something else holds the
-                            // body up, it slides off to its side.
+                            // Nothing rests on a capsule's round top: unless something else holds
+                            // the body up, it slides off to its side.
                             slide = a.center.x < b.center.x ? b.min.x - a.max.x - 2 * touch : b.max.x - a.min.x + 2 * touch;
                             continue;
                         }
