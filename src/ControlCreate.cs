@@ -146,7 +146,7 @@ public class ControlCreate : MonoBehaviour {
 			break;
 		default:
 			ControlUi.Instance.setQuest(range + "/" + (int)rangeMap);
-			if (!isBossShow && player.transform.position.x >= rangeMap) {
+			if (!isBossShow && player.transform.position.x >= CreateMapDuoiDat.Instance.arrToaDoBoss[0].x) {
 				isBossShow = true;
 				player.GetComponent<ControlPlayer>().isBoss = true;
 				CreateMapDuoiDat.Instance.setShowBoss();

@@ -75,7 +75,8 @@ public class EnemyTests
         {
             s.Run("wait 0.5");
             Level.MovePlayer(ControlCreate.rangeMap, 10);
-            string appear = s.Run("wait 0.5");
+            Assert.DoesNotContain("s_gapBoss", s.Run("wait 0.5"));
+            string appear = s.Run("wait 7.5");
             Assert.Contains("sound: s_gapBoss", appear);
             Assert.Contains("sound: s_BossXuatHien", appear);
             ControlRobot boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss1(Clone)").GetComponent<ControlRobot>();
@@ -99,7 +100,7 @@ public class EnemyTests
         using (Session s = Level.Start(5, MODEL.END_GAME))
         {
             s.Run("wait 0.5");
-            Level.MovePlayer(ControlCreate.rangeMap, 0.8f);
+            Level.MovePlayer(CreateMapDuoiDat.Instance.arrToaDoBoss[0].x, 0.8f);
             s.Run("wait 0.3");
             GameObject boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss5(Clone)");
             Assert.Equal(4, boss.transform.position.x);
@@ -114,7 +115,7 @@ public class EnemyTests
         using (Session s = Level.Start(4, MODEL.END_GAME))
         {
             s.Run("wait 0.5");
-            Level.MovePlayer(ControlCreate.rangeMap, 0.8f);
+            Level.MovePlayer(CreateMapDuoiDat.Instance.arrToaDoBoss[0].x, 0.8f);
             s.Run("wait 0.3");
             ControlRobot boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss4(Clone)").GetComponent<ControlRobot>();
             Assert.Equal(ControlRobot.TYPE_STATE_ROBOT.IDLE, boss.type_state);

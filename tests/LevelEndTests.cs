@@ -194,7 +194,7 @@ public class LevelEndTests
             Assert.Equal(1, Time.timeScale);
             Assert.Contains("useItem1Count: x1", s.Run("show"));
 
-            Level.MovePlayer(ControlCreate.rangeMap + 1, 12);
+            Level.MovePlayer(CreateMapDuoiDat.Instance.arrToaDoBoss[0].x + 1, 12);
             string boss = s.Run("wait 0.5", "show");
             Assert.True(boss.Contains("textTutorial: Tiêu diệt trùm"), boss);
             CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss1(Clone)").GetComponent<ControlRobot>().robotDie();
