@@ -322,8 +322,9 @@ public class Boss5 : MonoBehaviour {
 					{
 						//Hiển thị object
 						objectAttack1.SetActive(true);
-						// The first child that is not BAN_XA stops the loop. Its indexDam and
-						// those of later children are then not set.
+						// The first child that is not BAN_XA gets the damage and stops the loop;
+						// later children are then not set.
+						info.indexDam = controlSke.damAttack1;
 						break;
 					}
 					

@@ -238,7 +238,7 @@ public class RobotD2 : MonoBehaviour {
 			objectAttack2.SetActive(true);
 			
 			//Gán index attack 2
-			InfoWeapon info = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon info = objectAttack2.GetComponent<InfoWeapon>();
 			info.indexDam = controlSke.damAttack2;
 		}
 		

@@ -100,8 +100,11 @@ public class RobotN3 : MonoBehaviour
     {
         if(objectAttack1 != null)
         {
-            // Cancels a running attack-1 coroutine, but only when objectAttack1 is assigned.
+            // Cancels a running attack-1 coroutine, but only when objectAttack1 is assigned, and
+            // gives back what the coroutine would have restored.
             StopAllCoroutines();
+            checkMoveAttack1 = false;
+            controlSke.canCheckFlipSke = true;
             objectAttack1.SetActive(false);
         }
 
@@ -237,28 +240,29 @@ public class RobotN3 : MonoBehaviour
             float xDir = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);
             float yDir = objectAttack1.transform.position.y - (controlSke.enemyTarget.transform.position.y);
 
-            // Scales the direction so the chosen axis is 1. For example, xDir 6 and yDir 3 give
-            // (1, 0.5); xDir 2 and yDir 4 give (0.5, 1). The zero cases avoid dividing by zero.
+            // Scales the direction so the larger axis is 1 or -1. For example, xDir 6 and yDir 3
+            // give (1, 0.5); xDir 2 and yDir -4 give (0.5, -1). The zero cases avoid dividing by
+            // zero.
             float tileX = 0, tileY = 0;
             if (xDir == 0)
             {
                 tileX = 0;
-                tileY = 1;
+                tileY = Mathf.Sign(yDir);
             }
             else if (yDir == 0)
             {               
-                tileX = 1;
+                tileX = Mathf.Sign(xDir);
                 tileY = 0;
             }
-            else if (xDir > yDir)
+            else if (Mathf.Abs(xDir) > Mathf.Abs(yDir))
             {
-                tileY = yDir / xDir;
-                tileX = 1;
+                tileY = yDir / Mathf.Abs(xDir);
+                tileX = Mathf.Sign(xDir);
             }
             else
             {
-                tileX = xDir / yDir;
-                tileY = 1;
+                tileX = xDir / Mathf.Abs(yDir);
+                tileY = Mathf.Sign(yDir);
             }
 
             // Negated so the direction points from the weapon toward the target.

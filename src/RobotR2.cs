@@ -235,22 +235,22 @@ public class RobotR2 : MonoBehaviour {
             if (xDir == 0)
             {
                 tileX = 0;
-                tileY = 1;
+                tileY = Mathf.Sign(yDir);
             }
             else if (yDir == 0)
             {
-                tileX = 1;
+                tileX = Mathf.Sign(xDir);
                 tileY = 0;
             }
-            else if (xDir > yDir)
+            else if (Mathf.Abs(xDir) > Mathf.Abs(yDir))
             {
-                tileY = yDir / xDir;
-                tileX = 1;
+                tileY = yDir / Mathf.Abs(xDir);
+                tileX = Mathf.Sign(xDir);
             }
             else
             {
-                tileX = xDir / yDir;
-                tileY = 1;
+                tileX = xDir / Mathf.Abs(yDir);
+                tileY = Mathf.Sign(yDir);
             }
             //kh?o sát góc bay c?a ban
             infoWeapon.AttackWeapon(goc, -tileX, -tileY);
@@ -261,7 +261,7 @@ public class RobotR2 : MonoBehaviour {
         if (objectAttack2 != null)
         {
             objectAttack2.SetActive(true);      //b?y ra vi ro
-            InfoWeapon objInfo_1 = objectAttack1.GetComponent<InfoWeapon>();
+            InfoWeapon objInfo_1 = objectAttack2.GetComponent<InfoWeapon>();
             objInfo_1.indexDam = controlSke.damAttack2;     //sát th??ng
         }
         if (!strAttack2.Equals(string.Empty))

@@ -153,7 +153,7 @@ public class RobotR3 : MonoBehaviour {
         if (objectAttack2 != null)
         {
             objectAttack2.SetActive(true);      //b?y ra vi ro
-            InfoWeapon objInfo_1 = objectAttack1.GetComponent<InfoWeapon>();
+            InfoWeapon objInfo_1 = objectAttack2.GetComponent<InfoWeapon>();
             objInfo_1.indexDam = controlSke.damAttack2;     //sát th??ng
         }
         if (!strAttack2.Equals(string.Empty))

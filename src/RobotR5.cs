@@ -122,8 +122,10 @@ public class RobotR5 : MonoBehaviour {
 		}
 		
 		// Stopping coroutines cancels an actionAttack1 still waiting, so its bullet never fires
-		// after a hit.
+		// after a hit; what it would have restored is given back.
 		StopAllCoroutines();
+		checkMoveAttack1 = false;
+		controlSke.canCheckFlipSke = true;
 		if(objectAttack1!=null && objectAttack1.activeSelf)
 		{
 			objectAttack1.SetActive(false);
@@ -268,27 +270,27 @@ public class RobotR5 : MonoBehaviour {
 			float tileX = 0f;
 			float tileY = 0f;
 			
-			// The zero cases avoid dividing by zero. Otherwise the larger signed component becomes
-			// 1. Example: xDir 6.5, yDir 2 gives (1, 0.31), passed as (-1, -0.31).
+			// The zero cases avoid dividing by zero. Otherwise the larger component becomes 1 or
+			// -1 by its sign. Example: xDir 6.5, yDir 2 gives (1, 0.31), passed as (-1, -0.31).
 			if(xDir==0 )
 			{
 				tileX = 0;
-				tileY = 1;
+				tileY = Mathf.Sign(yDir);
 			}
 			else if(yDir==0)
 			{
-				tileX =1;
+				tileX =Mathf.Sign(xDir);
 				tileY =0;
 			}
-			else if(xDir>yDir)
+			else if(Mathf.Abs(xDir)>Mathf.Abs(yDir))
 			{
-				tileY = yDir/xDir;
-				tileX = 1;
+				tileY = yDir/Mathf.Abs(xDir);
+				tileX = Mathf.Sign(xDir);
 			}
 			else
 			{
-				tileX = xDir/yDir;
-				tileY = 1;
+				tileX = xDir/Mathf.Abs(yDir);
+				tileY = Mathf.Sign(yDir);
 			}
 			infoWeapon.AttackWeapon(goc, -tileX, -tileY);
 		}
@@ -299,7 +301,7 @@ public class RobotR5 : MonoBehaviour {
 		if(objectAttack2!=null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon InfoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon InfoWeapon = objectAttack2.GetComponent<InfoWeapon>();
 			InfoWeapon.indexDam = controlSke.damAttack2;
 		}
 		

@@ -108,6 +108,14 @@ public class EnemyTests
             Assert.Equal(0, Session.Find("Camera").transform.position.x);
             s.Run("wait 1");
             Assert.InRange(ControlCreate.player.transform.position.x, 2, 3.2f);
+            Boss5 boss5 = boss.GetComponent<Boss5>();
+            boss5.objectAttack2.transform.GetChild(0).parent = boss5.objectAttack1.transform;
+            boss.GetComponent<ControlRobot>().pauseAttack();
+            int hp = Level.Player.hp;
+            boss.SendMessage("skeAttack1");
+            s.Run("wait 0.55");
+            Assert.Equal(hp - boss.GetComponent<ControlRobot>().damAttack1, Level.Player.hp);
+            s.Run("wait 1.5");
             boss.GetComponent<ControlRobot>().hp = 1;
             boss.GetComponent<ControlRobot>().tileBlock = 0;
             Assert.Contains("sound: s_Victory", s.Run("tap touchAttack", "wait 0.3"));
@@ -120,6 +128,52 @@ public class EnemyTests
             ControlRobot boss = CreateMapDuoiDat.Instance.arrEnemyShow.Find(e => e.name == "Boss4(Clone)").GetComponent<ControlRobot>();
             Assert.Equal(ControlRobot.TYPE_STATE_ROBOT.IDLE, boss.type_state);
             Assert.True(Level.Field<float>(boss, "countTimePause") > 1);
+        }
+    }
+
+    [Fact]
+    public void AnEnemysSecondAttackHurtsTheHeroByTheSecondAttacksDamage()
+    {
+        using (Session s = Level.Start(2, MODEL.COUNT_TIME))
+        {
+            foreach (string name in new[] { "R2", "R3", "R4", "R5", "S1", "Boss1" })
+            {
+                s.Run("wait 1.6");
+                Level.Player.hp = 100;
+                GameObject go = Level.Place("Enemy/" + name + "SkeletonAnimation", ControlCreate.player.transform.position.x + 1, 0.8f);
+                ControlRobot robot = go.GetComponent<ControlRobot>();
+                robot.timeActiveAttack = 0.1f;
+                robot.timeActiveAttack1Probability = 0;
+                robot.setupRobotTuTA();
+                for (int i = 0; i < 40 && Level.Player.hp == 100; i++) s.Run("wait 0.05");
+                Assert.Equal(100 - robot.damAttack2, Level.Player.hp);
+                go.SetActive(false);
+            }
+        }
+    }
+
+    [Fact]
+    public void ARangedRobotShootsTowardTheHeroBehindIt()
+    {
+        using (Session s = Level.Start(2, MODEL.COUNT_TIME))
+        {
+            GameObject shooter = Resources.Load("Enemy/R5SkeletonAnimation") as GameObject;
+            GameObject go = Level.Place("Enemy/N3SkeletonAnimation", 2.5f, 0.8f);
+            InfoWeapon gun = go.GetComponent<RobotN3>().objectAttack1.GetComponent<InfoWeapon>();
+            gun.type_weapon = InfoWeapon.TYPE_WEAPON.BAN_XA;
+            gun.prefabBullet = shooter.GetComponent<RobotR5>().objectAttack1.GetComponent<InfoWeapon>().prefabBullet;
+            ControlRobot robot = go.GetComponent<ControlRobot>();
+            robot.setupRobotTuTA();
+            robot.timeActiveAttack = 100;
+            Level.MovePlayer(3.5f, 0.8f);
+            Session.Get<tk2dUIItem>("touchBlock").Press();
+            s.Run("wait 0.3");
+            go.SendMessage("skeAttack1");
+            s.Run("wait 0.25");
+            MoveScript shot = null;
+            foreach (Transform t in CreateMapDuoiDat.Instance.parentLandTide.transform) if (t.name == "bullet(Clone)") shot = t.GetComponent<MoveScript>();
+            Assert.Equal(1, shot.direction.x, 3);
+            Assert.InRange(shot.direction.y, -1, 1);
         }
     }
 }

@@ -107,6 +107,9 @@ namespace UnityEngine
         public const float Rad2Deg = 57.29578f;
         public const float Deg2Rad = 0.01745329f;
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+        public static float Abs(float f) { return Math.Abs(f); }
+        /// <summary>1 for zero and above, -1 below.</summary>
+        public static float Sign(float f) { return f >= 0 ? 1 : -1; }
     }
 
     public static class Random
