@@ -102,8 +102,11 @@ public class RobotR10 : MonoBehaviour
             controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
         }
         // Stops a pending actionAttack1. Otherwise it would still enable objectAttack1 and drop
-        // the bomb after its waits, even though the hit cancelled the attack.
+        // the bomb after its waits, even though the hit cancelled the attack. What it would have
+        // restored is given back.
         StopAllCoroutines();
+        checkMoveAttack1 = false;
+        controlSke.canCheckFlipSke = true;
         if (objectAttack1 != null && objectAttack1.activeSelf == true)
         {
             objectAttack1.SetActive(false); // bat trungf neu da attack xong -> chuyen sang ko dc bat
@@ -130,8 +133,11 @@ public class RobotR10 : MonoBehaviour
 
     public void skeDie()
     {
-        // Stops a pending attack so nothing fires after death.
+        // Stops a pending attack so nothing fires after death, and gives back what it would have
+        // restored.
         StopAllCoroutines();
+        checkMoveAttack1 = false;
+        controlSke.canCheckFlipSke = true;
         if (!strDie.Equals(""))
         {
            
@@ -227,7 +233,7 @@ public class RobotR10 : MonoBehaviour
         if (objectAttack2 != null)
         {
             objectAttack2.SetActive(true);
-            InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+            InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
             infoWeapon.indexDam = controlSke.damAttack2;
         }
         if (!strAttack2.Equals(""))

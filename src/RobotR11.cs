@@ -103,8 +103,11 @@ public class RobotR11 : MonoBehaviour
         {
             controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0, strHit, false));
         }
-        // Stops a pending actionAttack1 so it cannot enable and fire objectAttack1 after the hit.
+        // Stops a pending actionAttack1 so it cannot enable and fire objectAttack1 after the hit,
+        // and gives back what it would have restored.
         StopAllCoroutines();
+        checkMoveAttack1 = false;
+        controlSke.canCheckFlipSke = true;
         if (objectAttack1 != null && objectAttack1.activeSelf == true)
         {
             objectAttack1.SetActive(false); // bat trungf neu da attack xong -> chuyen sang ko dc bat
@@ -239,28 +242,28 @@ public class RobotR11 : MonoBehaviour
             float yDir = objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y;
             float tileX = 0;
             float tileY = 0;
-            // The zero checks mean neither division below can divide by zero. The value that wins
-            // the signed comparison becomes 1. For example, xDir 4 and yDir 2 give tileX 1 and
+            // The zero checks mean neither division below can divide by zero. The larger value
+            // becomes 1 or -1 by its sign. For example, xDir 4 and yDir 2 give tileX 1 and
             // tileY 0.5, passed as -1 and -0.5.
             if (xDir == 0)
             {
                 tileX = 0;
-                tileY = 1;
+                tileY = Mathf.Sign(yDir);
             }
             else if (yDir == 0)
             {
-                tileX = 1;
+                tileX = Mathf.Sign(xDir);
                 tileY = 0;
             }
-            else if (xDir > yDir)
+            else if (Mathf.Abs(xDir) > Mathf.Abs(yDir))
             {
-                tileY = yDir / xDir;
-                tileX = 1;
+                tileY = yDir / Mathf.Abs(xDir);
+                tileX = Mathf.Sign(xDir);
             }
             else
             {
-                tileX = xDir / yDir;
-                tileY = 1;
+                tileX = xDir / Mathf.Abs(yDir);
+                tileY = Mathf.Sign(yDir);
             }
             infoWeapon.AttackWeapon(goc, -tileX, -tileY);
         }
@@ -270,7 +273,7 @@ public class RobotR11 : MonoBehaviour
         if (objectAttack2 != null)
         {
             objectAttack2.SetActive(true);
-            InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+            InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
             infoWeapon.indexDam = controlSke.damAttack2;
         }
         if (!strAttack2.Equals(""))

@@ -126,8 +126,10 @@ public class RobotR13 : MonoBehaviour {
 		if(!strHit.Equals(string.Empty))
 			controlSke.setTrackSke(skeletonAnimation.state.SetAnimation(0,strHit,false));
         // Cancels a pending actionAttack1 so a robot that has been hit does not fire later. The
-        // weapons are then hidden.
+        // weapons are then hidden, and what it would have restored is given back.
         StopAllCoroutines();
+        checkMoveAttack1 = false;
+        controlSke.canCheckFlipSke = true;
         if (objectAttack1 != null && objectAttack1.activeSelf)
         {
             objectAttack1.SetActive(false);
@@ -260,28 +262,28 @@ public class RobotR13 : MonoBehaviour {
             float tileX = 0;
             float tileY = 0;
             // The zero checks keep the divisions below from dividing by zero. Whichever component
-            // is larger by sign becomes 1, the other becomes the ratio, and both are negated. For
-            // example, a weapon at (10, 2) and a target at (4, 1) give xDir 6.5 and yDir 1, so the
-            // call receives (-1, -0.154).
+            // is larger becomes 1 or -1 by its sign, the other becomes the ratio, and both are
+            // negated. For example, a weapon at (10, 2) and a target at (4, 1) give xDir 6.5 and
+            // yDir 1, so the call receives (-1, -0.154).
             if (xDir == 0)
             {
                 tileX = 0;
-                tileY = 1;
+                tileY = Mathf.Sign(yDir);
             }
             else if (yDir == 0)
             {
-                tileX = 1;
+                tileX = Mathf.Sign(xDir);
                 tileY = 0;
             }
-            else if (xDir > yDir)
+            else if (Mathf.Abs(xDir) > Mathf.Abs(yDir))
             {
-                tileY = yDir / xDir;
-                tileX = 1;
+                tileY = yDir / Mathf.Abs(xDir);
+                tileX = Mathf.Sign(xDir);
             }
             else
             {
-                tileX = xDir / yDir;
-                tileY = 1;
+                tileX = xDir / Mathf.Abs(yDir);
+                tileY = Mathf.Sign(yDir);
             }
             //kh?o sát góc bay c?a ban
             infoWeapon.AttackWeapon(goc, -tileX, -tileY);
@@ -293,7 +295,7 @@ public class RobotR13 : MonoBehaviour {
         if (objectAttack2 != null)
         {
             objectAttack2.SetActive(true);      //b?y ra vi ro
-            InfoWeapon objInfo_1 = objectAttack1.GetComponent<InfoWeapon>();
+            InfoWeapon objInfo_1 = objectAttack2.GetComponent<InfoWeapon>();
             objInfo_1.indexDam = controlSke.damAttack2;     //sát th??ng
         }
         if (!strAttack2.Equals(string.Empty))

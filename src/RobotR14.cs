@@ -205,7 +205,7 @@ public class RobotR14 : MonoBehaviour {
     {
         // StopAllCoroutines in skeHit or skeDie cancels this if either is called within the 0.5 s.
         yield return new WaitForSeconds(0.5f);
-        objectAttack1.SetActive(true);
+        objectAttack2.SetActive(true);
     }
 	//thái ?? ??ng im nh?n b?ng máy ly
 	public void skeBlock()

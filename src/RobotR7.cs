@@ -200,7 +200,7 @@ public class RobotR7 : MonoBehaviour {
 		if(objectAttack2!=null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon InfoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon InfoWeapon = objectAttack2.GetComponent<InfoWeapon>();
 			InfoWeapon.indexDam = controlSke.damAttack2;
 		}
 		

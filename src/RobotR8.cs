@@ -107,8 +107,10 @@ public class RobotR8 : MonoBehaviour {
 		}
 		
 		// Stopping coroutines cancels a pending actionAttack1, so its delayed shot is not fired
-		// after the hit.
+		// after the hit; what it would have restored is given back.
 		StopAllCoroutines();
+		checkMoveAttack1 = false;
+		controlSke.canCheckFlipSke = true;
 		if(objectAttack1 != null && objectAttack1.activeSelf){
 			objectAttack1.SetActive(false);
 		}
@@ -244,13 +246,13 @@ public class RobotR8 : MonoBehaviour {
 			float tileX=0;
 			float tileY=0;
 			if(xDir == 0){
-				tileX = 0;tileY = 1;
+				tileX = 0;tileY = Mathf.Sign(yDir);
 			}else if(yDir == 0){
-				tileX = 1;tileY=0;
-			}else if(xDir>yDir){
-				tileY = yDir/xDir;tileX = 1;
+				tileX = Mathf.Sign(xDir);tileY=0;
+			}else if(Mathf.Abs(xDir)>Mathf.Abs(yDir)){
+				tileY = yDir/Mathf.Abs(xDir);tileX = Mathf.Sign(xDir);
 			}else{
-				tileX = xDir/yDir;tileY = 1;
+				tileX = xDir/Mathf.Abs(yDir);tileY = Mathf.Sign(yDir);
 			}
 			
 			infoWeapon.AttackWeapon(goc, -tileX, -tileY);
@@ -261,7 +263,7 @@ public class RobotR8 : MonoBehaviour {
 		if(objectAttack2 != null){
 			objectAttack2.SetActive(true);
 			
-			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
 			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		

@@ -161,7 +161,7 @@ public class RobotS01 : MonoBehaviour {
 		if(objectAttack2 != null){
 			objectAttack2.SetActive(true);
 			
-			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
 			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		

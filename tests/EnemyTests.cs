@@ -136,7 +136,7 @@ public class EnemyTests
     {
         using (Session s = Level.Start(2, MODEL.COUNT_TIME))
         {
-            foreach (string name in new[] { "R2", "R3", "R4", "R5", "S1", "Boss1" })
+            foreach (string name in new[] { "R2", "R3", "R4", "R5", "R6", "R7", "R8", "R9", "R10", "R11", "R12", "R13", "R14", "S01", "S1", "Boss1" })
             {
                 s.Run("wait 1.6");
                 Level.Player.hp = 100;
@@ -153,27 +153,35 @@ public class EnemyTests
     }
 
     [Fact]
-    public void ARangedRobotShootsTowardTheHeroBehindIt()
+    public void ARangedRobotShootsTowardTheHeroBehindAndAboveIt()
     {
-        using (Session s = Level.Start(2, MODEL.COUNT_TIME))
+        foreach (string name in new[] { "N3", "R11" })
         {
-            GameObject shooter = Resources.Load("Enemy/R5SkeletonAnimation") as GameObject;
-            GameObject go = Level.Place("Enemy/N3SkeletonAnimation", 2.5f, 0.8f);
-            InfoWeapon gun = go.GetComponent<RobotN3>().objectAttack1.GetComponent<InfoWeapon>();
-            gun.type_weapon = InfoWeapon.TYPE_WEAPON.BAN_XA;
-            gun.prefabBullet = shooter.GetComponent<RobotR5>().objectAttack1.GetComponent<InfoWeapon>().prefabBullet;
-            ControlRobot robot = go.GetComponent<ControlRobot>();
-            robot.setupRobotTuTA();
-            robot.timeActiveAttack = 100;
-            Level.MovePlayer(3.5f, 0.8f);
-            Session.Get<tk2dUIItem>("touchBlock").Press();
-            s.Run("wait 0.3");
-            go.SendMessage("skeAttack1");
-            s.Run("wait 0.25");
-            MoveScript shot = null;
-            foreach (Transform t in CreateMapDuoiDat.Instance.parentLandTide.transform) if (t.name == "bullet(Clone)") shot = t.GetComponent<MoveScript>();
-            Assert.Equal(1, shot.direction.x, 3);
-            Assert.InRange(shot.direction.y, -1, 1);
+            using (Session s = Level.Start(2, MODEL.COUNT_TIME))
+            {
+                GameObject go = Level.Place("Enemy/" + name + "SkeletonAnimation", 2.5f, 0.8f);
+                if (name == "N3")
+                {
+                    InfoWeapon gun = go.GetComponent<RobotN3>().objectAttack1.GetComponent<InfoWeapon>();
+                    gun.type_weapon = InfoWeapon.TYPE_WEAPON.BAN_XA;
+                    gun.prefabBullet = (Resources.Load("Enemy/R5SkeletonAnimation") as GameObject).GetComponent<RobotR5>().objectAttack1.GetComponent<InfoWeapon>().prefabBullet;
+                }
+                ControlRobot robot = go.GetComponent<ControlRobot>();
+                robot.timeActiveAttack = 100;
+                robot.setupRobotTuTA();
+                Level.MovePlayer(3.5f, 0.8f);
+                Session.Get<tk2dUIItem>("touchBlock").Press();
+                s.Run("wait 1.1");
+                Level.Place("LandElement/ElementLandNgangTren1", 3, 1);
+                Level.MovePlayer(3.5f, 2.8f);
+                s.Run("wait 0.3");
+                go.SendMessage("skeAttack1");
+                s.Run("wait 0.45");
+                MoveScript shot = null;
+                foreach (Transform t in CreateMapDuoiDat.Instance.parentLandTide.transform) if (t.name == "bullet(Clone)") shot = t.GetComponent<MoveScript>();
+                Assert.True(shot.direction.x > 0);
+                Assert.Equal(1, shot.direction.y, 3);
+            }
         }
     }
 }
