@@ -671,6 +671,7 @@ public class CreateMapDuoiDat : MonoBehaviour
                 {
                     for (int i = 0; i < arrLandInfo.Count; i++)
                     {
+                        bool checkFBreak = false;
                         if (lengthTrap >= arrLandInfo[i].positionLandX && (lengthTrap <= (arrLandInfo[i].positionLandX + arrLandInfo[i].width)))
                         {
                             // The trap snaps to the start of the piece it landed on, shifted half
@@ -704,6 +705,7 @@ public class CreateMapDuoiDat : MonoBehaviour
                                             // the next attempt from crowding it.
                                             lengthTrap += UnityEngine.Random.Range(3f, 7f);
                                             countWidthVatCanTrap = lengthTrap;
+                                            checkFBreak = true;
                                             break;
                                         }
                                     }
@@ -720,6 +722,10 @@ public class CreateMapDuoiDat : MonoBehaviour
                                 countWidthVatCanTrap = lengthTrap;
                                 break;
                             }
+                        }
+                        if (checkFBreak)
+                        {
+                            break;
                         }
                     }
                 }
@@ -1679,18 +1685,19 @@ public class CreateMapDuoiDat : MonoBehaviour
 				
 				// At the lowest tier the ground can only climb, and at the highest tier it can
 				// only descend. Between them, a coin flip decides. luc1Len (rolled against
-				// tileLenTangNua) makes the step two tiers instead of one.
+				// tileLenTangNua) makes the step two tiers instead of one, where two tiers lie
+				// between minTang and maxTang.
 				if(indexTang == minTang)
                 {
 					checkUpTang = true;
-					if(UnityEngine.Random.Range(0, 100) < tileLenTangNua)
+					if(maxTang - indexTang > 1 && UnityEngine.Random.Range(0, 100) < tileLenTangNua)
                     {
 						luc1Len = true;
 					}
 				} else if(indexTang == maxTang)
                 {
 					checkUpTang = false;
-					if(UnityEngine.Random.Range(0, 100) < tileLenTangNua)
+					if(indexTang - minTang > 1 && UnityEngine.Random.Range(0, 100) < tileLenTangNua)
                     {
 						luc1Len = true;
 					}
@@ -1780,13 +1787,11 @@ public class CreateMapDuoiDat : MonoBehaviour
 						heightBegin = 0;
 						if(indexTang == 0)
                         {
-							// In the double-descent branch the height is written to info, not
-							// info1. info1 keeps its default height.
-							info.height = prefabLandDocXuong.GetComponent<LandTideScript>().height;
+							info1.height = prefabLandDocXuong.GetComponent<LandTideScript>().height;
 							heightBegin = 0;
 						} else if(indexTang == 1)
                         {
-							info.height = prefabLandDocXuong.GetComponent<LandTideScript>().height;
+							info1.height = prefabLandDocXuong.GetComponent<LandTideScript>().height;
 							heightBegin = prefabLandDe2.GetComponent<LandTideScript>().height;
 						}
 						info1.width = prefabLandNgangDuoi.GetComponent<LandTideScript>().width;
@@ -3099,7 +3104,7 @@ public class CreateMapDuoiDat : MonoBehaviour
 									    effEnemy.SetActive(true);
 									    arrEnemy1.Remove(effEnemy);
 								    } else {
-									    effEnemy = Instantiate(Resources.Load("Enemy/R10SkeletonAnimation", typeof(GameObject))) as GameObject;
+									    effEnemy = Instantiate(Resources.Load("Enemy/R12SkeletonAnimation", typeof(GameObject))) as GameObject;
 									    effEnemy.transform.parent = parentLandTide.transform;
 									    effEnemy.transform.position = new Vector3(0, 0, effEnemy.transform.position.z + parentLandTide.transform.position.z);
 								    }

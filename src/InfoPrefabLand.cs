@@ -27,10 +27,10 @@ public class InfoPrefabLand : MonoBehaviour
 
 	public void setupBefore()
 	{
-		// Starting at zero, only children with positive world x or y can become the rightmost or
+		// Starting below any position, so a child at zero or below can still be the rightmost or
 		// topmost.
-		float num = 0f;
-		float num2 = 0f;
+		float num = float.MinValue;
+		float num2 = float.MinValue;
 		foreach (Transform transform in base.transform)
 		{
 			transform.GetComponent<LandTideScript>().setupBefore();

@@ -35,6 +35,12 @@ public class LevelTests
                 foreach (Transform piece in CreateMapDuoiDat.Instance.parentLandTide.transform)
                     if (piece.GetComponent<LandTideScript>() != null && piece.GetComponent<MoTaVatThe>().scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ground)
                         Assert.InRange(piece.position.x, cam - 2 - 2.1f, cam + 9.6f + 5 + 0.1f);
+
+                Engine.LoadScene("testSpine");
+                CreateMapDuoiDat.Instance.tileLenTangNua = 100;
+                s.Run("wait 0.05");
+                Assert.NotEmpty(CreateMapDuoiDat.Instance.arrLandInfo);
+                foreach (ItemLandInfo piece in CreateMapDuoiDat.Instance.arrLandInfo) Assert.InRange(piece.indexTang, 0, 1);
             }
         }
     }
