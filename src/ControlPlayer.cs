@@ -245,6 +245,7 @@ public class ControlPlayer : MonoBehaviour {
 				skeletonAnimation.skeleton.a=1;
 								
 				isEffectBoddy = false;
+				return;
 			}
 			else
 			{
@@ -1141,6 +1142,7 @@ public class ControlPlayer : MonoBehaviour {
 				skeletonAnimation.skeleton.g=1;
 				skeletonAnimation.skeleton.b=1;				
 				canHit = true;
+				return;
 			}
 			else
 			{
@@ -1393,8 +1395,8 @@ public class ControlPlayer : MonoBehaviour {
 					}
 					
 				
-				if(infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Vat_the || infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Hom_sat ||
-					infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Cua_chan || infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Cot_set)
+				if(infoVatThe!=null && (infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Vat_the || infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Hom_sat ||
+					infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Cua_chan || infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Cot_set))
 				{
 					// A wall stops running only when no enemy or boss contact already holds the
 					// player.
@@ -1647,6 +1649,10 @@ public class ControlPlayer : MonoBehaviour {
 				// With fullHp 10, item 1 heals 2 and item 2 heals 5. The cast truncates, so fullHp
 				// 4 heals 0 with item 1.
 				hp = hp+(int)(0.2f*fullHp);
+				if(hp>fullHp)
+				{
+					hp = fullHp;
+				}
 				
 				if(controlUI!=null)
 				{
@@ -1659,6 +1665,10 @@ public class ControlPlayer : MonoBehaviour {
 				StartCoroutine(CallAnim());
 				
 				hp = hp+(int)(0.5f*fullHp);
+				if(hp>fullHp)
+				{
+					hp = fullHp;
+				}
 				
 				if(controlUI!=null)
 				{

@@ -37,7 +37,7 @@ public class ItemModel : MonoBehaviour {
 		Destroy(gameObject.GetComponent<BoxCollider>());
 
 
-		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(0.3f,0.3f,transform.localPosition.z),"time",0.3f,"easetype",iTween.EaseType.linear));
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",new Vector3(0.3f,0.3f,transform.localScale.z),"time",0.3f,"easetype",iTween.EaseType.linear));
 		// Target is offset from the ControlUi object's world position by (endX, endY) while
 		// keeping this item's own z, so the item flies toward the interface without changing
 		// depth.
