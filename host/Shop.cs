@@ -100,20 +100,18 @@ public static partial class Scenes
             "fontarm", "fontuparm", "pro/fontuparmpro", "rearhand", "rearhand2", "pro/rearhand2pro", "reararm", "rearuparm", "pro/rearuparmpro",
             "fontleg1", "fontleg1", "pro/fontleg1pro", "fontleg2", "fontleg2", "pro/fontleg2pro", "rearleg1", "rearleg1", "pro/rearleg1pro",
             "rearleg2", "rearleg2", "pro/rearleg2pro");
-        // Slot 2 has no hero to sell, and hero 3 (carousel slot 3) answers to button 2 as well.
+        // Slot 2 has no hero to sell: its place looks the same, with no button.
         string[] equip = { "touchBtnEquip2", "touchBtnEquip1", null, "touchBtnEquip3", "touchBtnEquip4" };
-        string[] price = { "50000", string.Empty, null, "499", "299" };
+        string[] price = { "50000", string.Empty, string.Empty, "499", "299" };
         hero.btnEquips = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            if (equip[i] == null) continue;
             hero.btnEquips[i] = Obj("equip" + i, group.transform, 4, -1.5f, active: false);
-            GameObject button = Button(equip[i], group, hero.btnEquips[i].transform);
+            GameObject button = equip[i] == null ? Obj("equip", hero.btnEquips[i].transform) : Button(equip[i], group, hero.btnEquips[i].transform);
             Add<tk2dSprite>(button);
             Text("txtEquip", button.transform);
             Text("price", button.transform, price[i]);
         }
-        hero.btnEquips[2] = hero.btnEquips[3];
     }
 
     static void Items(ShopScene shop, GameObject notice)

@@ -179,10 +179,9 @@ public class ControlHero : MonoBehaviour {
 		int state=getEquipState(3);
 		if(state>=2){
 			if(state==2){
-				btnEquips[2].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key="upgrade";
-				btnEquips[2].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(4);
-				// Hero 3 lives in carousel slot 3 but uses button index 2, because btnEquips and
-				// heros are indexed differently for this hero.
+				btnEquips[3].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key="upgrade";
+				btnEquips[3].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(4);
+				// Hero 3 lives in carousel slot 3, and its button is btnEquips[3].
 				StartCoroutine(setShadowHero(3));
 				SoundManager.Instance.baymax();
 				setEquipState(3,1);
@@ -204,9 +203,9 @@ public class ControlHero : MonoBehaviour {
 				}else{
 					StartCoroutine(setShadowHero(3));
 					GameSetting.setGem(GameSetting.getGem()-499);
-					btnEquips[2].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key="equip";
-					btnEquips[2].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(51);
-					btnEquips[2].transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(false);
+					btnEquips[3].transform.GetChild(0).transform.GetChild(0).GetComponent<tk2dTextMesh>().Key="equip";
+					btnEquips[3].transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(51);
+					btnEquips[3].transform.GetChild(0).transform.GetChild(1).gameObject.SetActive(false);
 					setEquipState(3,2);
 					StartCoroutine(tmGem.GetComponent<EffectGold>().setTien(GameSetting.getGem()));
 				}

@@ -20,11 +20,15 @@ public class DaylyReward : MonoBehaviour {
 			gameObject.SetActive(false);
 			return;
 		}
-		// Days are compared by UTC day of year. A gap of one day extends the streak, a longer gap
-		// resets it to 0, and the same day shows nothing.
+		// Days are compared by UTC day of year; a day of last year counts the days to the year's
+		// end. A gap of one day extends the streak, a longer gap resets it to 0, and the same day
+		// shows nothing.
 		int prevDay = getDayReward();
 		int currDay = DateTime.UtcNow.DayOfYear;
 		int xday = currDay - prevDay;
+		if(xday < 0){
+			xday += DateTime.IsLeapYear(DateTime.UtcNow.Year - 1) ? 366 : 365;
+		}
 		Debug.Log(prevDay+"   "+currDay+"   "+xday);
 		if(xday > 0){
 			gameObject.SetActive(true);

@@ -152,11 +152,12 @@ public class SelectMap : MonoBehaviour {
 		// Same gold formula that checkquaDay pays, so level 4 shows 140.
 		tmGold.text = "" +  (100 + (10 * getLevelQuest(CreateMapDuoiDat.indexMap1)));
 		int day =getDay();
-		// On days 1 to 5 the boss quest is on the map whose number equals the day.
-		if(CreateMapDuoiDat.indexMap1 == day){
-			tmGem.text = "10";
+		// The same gems that checkquaDay pays. On days 1 to 5 the boss quest is on the map whose
+		// number equals the day, later it is the quest of type 1.
+		if(day <= 5 ? CreateMapDuoiDat.indexMap1 == day : t == 1){
+			tmGem.text = "5";
 		}else{
-			tmGem.text = ""+ (5 + (getLevelQuest(CreateMapDuoiDat.indexMap1)*0.5f));
+			tmGem.text = ""+ (5 + (int)(getLevelQuest(CreateMapDuoiDat.indexMap1)*0.5f));
 		}
 		popUp.gameObject.SetActive(true);
 	}
@@ -477,7 +478,9 @@ public class SelectMap : MonoBehaviour {
 	public Tutorial tut;
 	
 	private void btnMoreGame() {
-		jo.Call ("MoreGame");
+		if (Application.platform == RuntimePlatform.Android) {
+			jo.Call ("MoreGame");
+		}
 	}
 
 }

@@ -52,6 +52,13 @@ public class MapSelectScreenTests
             Assert.Equal(0, PlayerPrefs.GetInt(DaylyReward.GIFT_REWARD, 0));
             Assert.Contains("txtCoin: 1000", s.Run("tap touchBtnReward", "show"));
         }
+        using (Session s = new Session("DAY_GAME=2", "COUNT_TUTORIAL=-1", "DAY_REWARD=" + (Today + 1), "GIFT_REWARD=4"))
+        {
+            s.Run("tap clickBtnPlay");
+            Assert.NotNull(Session.Find("touchBtnReward"));
+            Assert.Equal(Today, PlayerPrefs.GetInt(DaylyReward.DAY_REWARD, 0));
+            Assert.Equal(0, PlayerPrefs.GetInt(DaylyReward.GIFT_REWARD, 0));
+        }
     }
 
     [Fact]

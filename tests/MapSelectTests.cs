@@ -82,11 +82,11 @@ public class MapSelectTests
             Assert.Contains("txtLevel: Cấp 3", popup);
             Assert.Contains("txtInfo: Tiêu diệt 26 kẻ địch", popup);
             Assert.Contains("tmGold: 130", popup);
-            Assert.Contains("tmGem: 6.5", popup);
+            Assert.Contains("tmGem: 6", popup);
             Assert.Equal(23, Session.Get<tk2dSprite>("bgMap").spriteId);
             Assert.Equal(new Vector3(0, 0, -5).ToString(), Session.Find("group1").transform.position.ToString());
 
-            Assert.Contains("tmGem: 10", s.Run("tap btnMap2", "show"));
+            Assert.Contains("tmGem: 5", s.Run("tap btnMap2", "show"));
             Assert.DoesNotContain("txtMap:", s.Run("tap btnCloseTouch", "show"));
             Assert.Equal(new Vector3(0, 4, 0).ToString(), Session.Get<SelectMap>("SelectMap").group1.transform.localPosition.ToString());
 

@@ -94,6 +94,14 @@ public class ShopTests
             Assert.True(Session.Get<ShopScene>("ShopScene").groupShop[4].activeSelf);
             Assert.Null(Session.Find("Notification"));
         }
+        using (Session s = Shop(Saved("GEM_MANAGER=499")))
+        {
+            string hero3 = s.Run("tap touchHero4", "wait 0.5", "tap touchHero4", "wait 0.5", "tap touchBtnEquip3", "wait 1", "show");
+            Assert.Equal(0, GameSetting.getGem());
+            Assert.Equal(2, ControlHero.getEquipState(3));
+            Assert.Contains("txtEquip: Trang bị", hero3);
+            Assert.DoesNotContain("price: 499", hero3);
+        }
     }
 
     static string Look(SkeletonAnimation spine, string slot)
