@@ -127,14 +127,14 @@ public static partial class Scenes
         rain.tenLua.gameObject.SetActive(false);
         rain.infW1 = Add<InfoWeapon>(rain.tenLua.gameObject);
         rain.infW1.type_weapon = InfoWeapon.TYPE_WEAPON.BOM_PLAYER;
-        Add<MoTaVatThe>(rain.tenLua.gameObject).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.AttackPlayer;
+        Add<MoTaVatThe>(rain.tenLua.gameObject).typeVatThe = MoTaVatThe.TYPE_VATTHE.AttackPlayer;
         Add<Rigidbody>(rain.tenLua.gameObject).mass = 5;
         Add<BoxCollider>(rain.tenLua.gameObject).size = new Vector3(0.3f, 0.6f, 1);
         Obj("flame", rain.tenLua.transform, active: false);
         rain.destroy = Prefabs.Animator("destroy", go.transform, "no", 0.5f, true);
         rain.destroy.gameObject.SetActive(false);
         rain.infW2 = Add<InfoWeapon>(rain.destroy.gameObject);
-        Add<MoTaVatThe>(rain.destroy.gameObject).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.AttackPlayer;
+        Add<MoTaVatThe>(rain.destroy.gameObject).typeVatThe = MoTaVatThe.TYPE_VATTHE.AttackPlayer;
         BoxCollider blast = Add<BoxCollider>(rain.destroy.gameObject);
         blast.isTrigger = true;
         blast.size = new Vector3(2, 2, 1);
@@ -220,7 +220,7 @@ public static partial class Scenes
         if (map == 5)
         {
             GameObject lift = Obj("ThangMayMap5", mid, 40, 0.8f);
-            Add<MoTaVatThe>(lift).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.ThangMayMap5;
+            Add<MoTaVatThe>(lift).typeVatThe = MoTaVatThe.TYPE_VATTHE.ThangMayMap5;
             Add<ThangMayMap5>(lift);
             BoxCollider door = Add<BoxCollider>(lift);
             door.isTrigger = true;
@@ -231,7 +231,7 @@ public static partial class Scenes
         else
         {
             GameObject lift = Obj("ThangMay", mid, 40, 0.8f);
-            Add<MoTaVatThe>(lift).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.ThangMay;
+            Add<MoTaVatThe>(lift).typeVatThe = MoTaVatThe.TYPE_VATTHE.ThangMay;
             Add<ThangMay>(lift).objecThang = lift;
             BoxCollider floor = Add<BoxCollider>(lift);
             floor.center = new Vector3(1, -0.15f, 0);

@@ -55,7 +55,7 @@ public static class Prefabs
         {
             MuaBom rain = Scenes.BombRain(null);
             GameObject pickup = rain.item;
-            Add<MoTaVatThe>(pickup).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.Item_MuaBom;
+            Add<MoTaVatThe>(pickup).typeVatThe = MoTaVatThe.TYPE_VATTHE.Item_MuaBom;
             BoxCollider box = Add<BoxCollider>(pickup);
             box.isTrigger = true;
             box.center = new Vector3(0, 0.5f, 0);
@@ -77,7 +77,7 @@ public static class Prefabs
         BoxCollider box = Add<BoxCollider>(go);
         box.center = new Vector3(width / 2, height / 2, 0);
         box.size = new Vector3(width, height, 1);
-        Add<MoTaVatThe>(go).scrollTypeVatThe = kind;
+        Add<MoTaVatThe>(go).typeVatThe = kind;
         return go;
     }
 
@@ -85,7 +85,7 @@ public static class Prefabs
     {
         GameObject go = Obj(name);
         Add<tk2dSprite>(go).size = new Vector2(width, height);
-        Add<MoTaVatThe>(go).scrollTypeVatThe = kind;
+        Add<MoTaVatThe>(go).typeVatThe = kind;
         Add<InfoWeapon>(go);
         BoxCollider box = Add<BoxCollider>(go);
         box.isTrigger = trigger;
@@ -116,7 +116,7 @@ public static class Prefabs
         GameObject go = Obj(name, parent, active: false);
         InfoWeapon weapon = Add<InfoWeapon>(go);
         weapon.type_weapon = type;
-        Add<MoTaVatThe>(go).scrollTypeVatThe = kind;
+        Add<MoTaVatThe>(go).typeVatThe = kind;
         BoxCollider box = Add<BoxCollider>(go);
         box.isTrigger = true;
         box.center = center;
@@ -131,7 +131,7 @@ public static class Prefabs
         Add<tk2dSprite>(go).size = new Vector2(0.3f, 0.2f);
         MoveScript move = Add<MoveScript>(go);
         move.speed = new Vector2(speed, speed);
-        Add<MoTaVatThe>(go).scrollTypeVatThe = kind;
+        Add<MoTaVatThe>(go).typeVatThe = kind;
         InfoWeapon weapon = Add<InfoWeapon>(go);
         weapon.collitionAnimator = Animator("burst", go.transform, "burst", 0.3f);
         BoxCollider box = Add<BoxCollider>(go);
@@ -155,7 +155,7 @@ public static class Prefabs
         Add("Enemy/" + name + "SkeletonAnimation", () =>
         {
             GameObject go = Obj(name);
-            Add<MoTaVatThe>(go).scrollTypeVatThe = boss ? MoTaVatThe.TYPE_VATTHE.Boss_Enemy : MoTaVatThe.TYPE_VATTHE.Enemy;
+            Add<MoTaVatThe>(go).typeVatThe = boss ? MoTaVatThe.TYPE_VATTHE.Boss_Enemy : MoTaVatThe.TYPE_VATTHE.Enemy;
             SkeletonAnimation spine = Add<SkeletonAnimation>(go);
             spine.skeletonData = new SkeletonData();
             foreach (string clip in new[] { "attack", "attack1", "attack2", "attack3", "hit" }) spine.skeletonData.animations[clip] = 0.6f;
@@ -208,7 +208,7 @@ public static class Prefabs
     static GameObject Rocket()
     {
         GameObject go = Obj("rocket");
-        Add<MoTaVatThe>(go).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.AttackBossEnemy;
+        Add<MoTaVatThe>(go).typeVatThe = MoTaVatThe.TYPE_VATTHE.AttackBossEnemy;
         InfoWeapon weapon = Add<InfoWeapon>(go);
         weapon.type_weapon = InfoWeapon.TYPE_WEAPON.BOM_BOSS5;
         weapon.collitionAnimator = Animator("burst", go.transform, "burst", 0.3f);
@@ -240,7 +240,7 @@ public static class Prefabs
     static GameObject Player(string name, bool vehicle)
     {
         GameObject go = Obj(name);
-        Add<MoTaVatThe>(go).scrollTypeVatThe = MoTaVatThe.TYPE_VATTHE.Player;
+        Add<MoTaVatThe>(go).typeVatThe = MoTaVatThe.TYPE_VATTHE.Player;
         Rigidbody body = Add<Rigidbody>(go);
         body.mass = 40;
         CapsuleCollider capsule = Add<CapsuleCollider>(go);

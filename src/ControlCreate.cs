@@ -154,7 +154,7 @@ public class ControlCreate : MonoBehaviour {
 				if (indexTutor > 0) {
 					indexTutor = 3;
 					tutorialGamePlay.gameObject.SetActive(true);
-					tutorialGamePlay.setFnishBoss();
+					tutorialGamePlay.setFinishBoss();
 				}
 			}
 			break;
@@ -244,7 +244,7 @@ public class ControlCreate : MonoBehaviour {
 	/// <summary>
 	/// A coin that reached the HUD: it is counted and added to the gold.
 	/// </summary>
-	public void addCoint (int indexCoin) {
+	public void addCoin (int indexCoin) {
 		countCoin += indexCoin;
 		GameSetting.setGold(GameSetting.getGold() + indexCoin);
 		SoundManager.Instance.playerNhatVang();
@@ -283,8 +283,8 @@ public class ControlCreate : MonoBehaviour {
 		int tile = Random.Range(0, 100);
 		if (tile < tileCoin) {
 			Coin coin = (Instantiate(prefabCoin, position, Quaternion.identity) as GameObject).GetComponent<Coin>();
-			coin.xPotion = position.x;
-			coin.yPotion = position.y;
+			coin.xPosition = position.x;
+			coin.yPosition = position.y;
 			coin.gameObject.SetActive(true);
 			coin.setMoveEnd();
 		} else if (tile < tileCoin + tileItem) {

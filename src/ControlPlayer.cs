@@ -1194,8 +1194,8 @@ public class ControlPlayer : MonoBehaviour {
 				MoTaVatThe infoVatThe = col.gameObject.GetComponent<MoTaVatThe>();
 				if(infoVatThe!=null)
 				{
-					if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackEnemy || infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy || 
-						infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Bay_min	|| infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set)
+					if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackEnemy || infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy || 
+						infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Bay_min	|| infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set)
 					{
 						InfoWeapon infoWeapon = col.gameObject.GetComponent<InfoWeapon>();
 						
@@ -1231,11 +1231,11 @@ public class ControlPlayer : MonoBehaviour {
 								}
 								else
 								{
-									robotHit(infoVatThe.scrollTypeVatThe);
+									robotHit(infoVatThe.typeVatThe);
 									
 									// Boss hits also start the knockback window held in
 									// checkDayLui.
-									if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy)
+									if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackBossEnemy)
 									{
 										StartCoroutine(SetHitOrBlockDayLui());
 									}
@@ -1267,13 +1267,13 @@ public class ControlPlayer : MonoBehaviour {
 		MoTaVatThe infoVatThe = col.gameObject.GetComponent<MoTaVatThe>();
 		if(infoVatThe!=null)
 		{
-			if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Item_MuaBom)
+			if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Item_MuaBom)
 			{
 				MuaBom muaBom = col.transform.parent.GetComponent<MuaBom>(); 
 				muaBom.goiBoom();
 			}
 			else
-			if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMayMap5)
+			if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMayMap5)
 			{
 				ThangMayMap5 thangMay =col.gameObject.GetComponent<ThangMayMap5>();
 				if(!thangMay.koHoatDongNua)
@@ -1315,7 +1315,7 @@ public class ControlPlayer : MonoBehaviour {
 					
 			if(infoVatThe!=null)
 			{
-				if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy && boxRaycasting.collisionRight)
+				if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy && boxRaycasting.collisionRight)
 				{
 					checkVaChamBoss = true;
 					inputX = 0;
@@ -1323,7 +1323,7 @@ public class ControlPlayer : MonoBehaviour {
 					listCollBoss.Add(col.gameObject);
 				}
 				else
-					if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy && boxRaycasting.collisionRight)
+					if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy && boxRaycasting.collisionRight)
 					{						
 						checkVaChamQuai = true;
 						
@@ -1331,7 +1331,7 @@ public class ControlPlayer : MonoBehaviour {
 					}
 				
 				
-				if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy && boxRaycasting.collisionDown)
+				if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy && boxRaycasting.collisionDown)
 				{	
 					// Landing on an enemy's top re-enables jumping, but only after the 0.2 s
 					// take-off grace. The current animation is kept during attack, block or hit
@@ -1348,7 +1348,7 @@ public class ControlPlayer : MonoBehaviour {
 				
 				
 				
-				if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay)
+				if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay)
 				{
 					ThangMay thangMay = col.gameObject.GetComponent<ThangMay>();
 					if(!thangMay.koHoatDongNua)
@@ -1395,8 +1395,8 @@ public class ControlPlayer : MonoBehaviour {
 					}
 					
 				
-				if(infoVatThe!=null && (infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Vat_the || infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Hom_sat ||
-					infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Cua_chan || infoVatThe.scrollTypeVatThe==MoTaVatThe.TYPE_VATTHE.Cot_set))
+				if(infoVatThe!=null && (infoVatThe.typeVatThe==MoTaVatThe.TYPE_VATTHE.Vat_the || infoVatThe.typeVatThe==MoTaVatThe.TYPE_VATTHE.Hom_sat ||
+					infoVatThe.typeVatThe==MoTaVatThe.TYPE_VATTHE.Cua_chan || infoVatThe.typeVatThe==MoTaVatThe.TYPE_VATTHE.Cot_set))
 				{
 					// A wall stops running only when no enemy or boss contact already holds the
 					// player.
@@ -1429,7 +1429,7 @@ public class ControlPlayer : MonoBehaviour {
 		{
 			if(infoVatThe!=null)
 			{
-				if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy)
+				if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy)
 				{
 					listCollEnemy.Remove(collisionInfo.gameObject);
 					if(listCollEnemy.Count==0)
@@ -1437,7 +1437,7 @@ public class ControlPlayer : MonoBehaviour {
 						checkVaChamQuai=false;
 					}
 				}else
-					if(infoVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy)
+					if(infoVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy)
 					{
 						listCollBoss.Remove(collisionInfo.gameObject);
 						if(listCollBoss.Count==0)

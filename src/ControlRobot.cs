@@ -192,7 +192,7 @@ public class ControlRobot : MonoBehaviour {
 	private void checkHitFromPlayer (GameObject weapon) {
 		MoTaVatThe moTaVatThe = weapon.GetComponent<MoTaVatThe>();
 		InfoWeapon infoWeapon = weapon.GetComponent<InfoWeapon>();
-		if (type_state == TYPE_STATE_ROBOT.DIE || moTaVatThe == null || infoWeapon == null || moTaVatThe.scrollTypeVatThe != MoTaVatThe.TYPE_VATTHE.AttackPlayer) {
+		if (type_state == TYPE_STATE_ROBOT.DIE || moTaVatThe == null || infoWeapon == null || moTaVatThe.typeVatThe != MoTaVatThe.TYPE_VATTHE.AttackPlayer) {
 			return;
 		}
 		if (type_state == TYPE_STATE_ROBOT.BLOCK) {

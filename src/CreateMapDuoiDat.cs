@@ -151,7 +151,7 @@ public class CreateMapDuoiDat : MonoBehaviour
 		if(indexMap1 == 1 || indexMap1 == 0)
         {
             // This starts a chain of mutual recursion: createMapKhu2, then createDownKhu2Xuong1,
-            // then createRandonMap, then createUpKhu1Len2, then back to createMapKhu2. The chain
+            // then createRandomMap, then createUpKhu1Len2, then back to createMapKhu2. The chain
             // ends once countWidthMap reaches rangeMap, so the call depth grows with the map
             // length.
             createMapKhu2();
@@ -1617,7 +1617,7 @@ public class CreateMapDuoiDat : MonoBehaviour
 	
 	// create land thuong
 	
-    void createRandonMap()
+    void createRandomMap()
     {
 		float rangeToi = countWidthMap + rangeKhu1;
 		// The generator stops when the map range is reached. It also stops after rangeKhu1 units
@@ -2164,8 +2164,8 @@ public class CreateMapDuoiDat : MonoBehaviour
 				}
 			}
 		}
-		// This continues into the lower zone. createRandonMap in turn leads into the next climb.
-		createRandonMap();
+		// This continues into the lower zone. createRandomMap in turn leads into the next climb.
+		createRandomMap();
 	}
 	
 	void createUpKhu1Len2()

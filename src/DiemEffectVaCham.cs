@@ -10,7 +10,7 @@ public class DiemEffectVaCham : MonoBehaviour {
 
 	void OnTriggerEnter (Collider col) {
 		MoTaVatThe moTaVatThe = col.gameObject.GetComponent<MoTaVatThe>();
-		if (moTaVatThe != null && (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy)) {
+		if (moTaVatThe != null && (moTaVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || moTaVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy)) {
 			GameObject effect = Instantiate(effectVaCham) as GameObject;
 			effect.transform.parent = midGame;
 			effect.transform.position = transform.position;

@@ -27,7 +27,7 @@ public class HideAnimationStop : MonoBehaviour {
 		/// </summary>
 		IEnumerator CallAnim(){
 				if (newAnimator != null) {
-						newAnimator.transform.parent = this.transform.parent;
+						newAnimator.transform.parent = transform.parent;
 						newAnimator.transform.position = new Vector3 (ControlCreate.player.transform.position.x+Random.Range(-0.5f,6), CreateMapDuoiDat.Instance.camera.transform.position.y +4 + Random.Range(-0.7f,0.7f)
 								,transform.position.z);
 						GetComponent<Renderer> ().enabled = true;

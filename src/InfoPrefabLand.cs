@@ -29,27 +29,27 @@ public class InfoPrefabLand : MonoBehaviour
 	{
 		// Starting below any position, so a child at zero or below can still be the rightmost or
 		// topmost.
-		float num = float.MinValue;
-		float num2 = float.MinValue;
-		foreach (Transform transform in base.transform)
+		float maxX = float.MinValue;
+		float maxY = float.MinValue;
+		foreach (Transform child in transform)
 		{
-			transform.GetComponent<LandTideScript>().setupBefore();
-			if (transform.position.x > num)
+			child.GetComponent<LandTideScript>().setupBefore();
+			if (child.position.x > maxX)
 			{
-				num = transform.position.x;
-				this.childMaxX = transform;
+				maxX = child.position.x;
+				childMaxX = child;
 			}
-			if (transform.position.y > num2)
+			if (child.position.y > maxY)
 			{
-				num2 = transform.position.y;
-				this.childMaxY = transform;
+				maxY = child.position.y;
+				childMaxY = child;
 			}
 		}
-		if (this.childMaxX.GetComponent<LandTideScript>() != null)
+		if (childMaxX.GetComponent<LandTideScript>() != null)
 		{
 			// Size is measured from the world origin: rightmost x 4 plus its width 2 gives 6.
-			this.prefabWidth = num + this.childMaxX.GetComponent<LandTideScript>().width;
-			this.prefabHeight = num2 + this.childMaxY.GetComponent<LandTideScript>().height;
+			prefabWidth = maxX + childMaxX.GetComponent<LandTideScript>().width;
+			prefabHeight = maxY + childMaxY.GetComponent<LandTideScript>().height;
 		}
 	}
 }

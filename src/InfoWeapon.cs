@@ -62,14 +62,14 @@ public class InfoWeapon : MonoBehaviour
 
         if (GetComponent<MoTaVatThe>() != null)
         {
-            if (GetComponent<MoTaVatThe>().scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Bay_min)
+            if (GetComponent<MoTaVatThe>().typeVatThe == MoTaVatThe.TYPE_VATTHE.Bay_min)
             {
                 // Damage grows by 5 per map level. At lvMap 2 this gives 20 + 10 = 30, and Cot_set
                 // below gives 10 + 10 = 20. This runs in Start, so it overrides the inspector
                 // value.
                 indexDam = 20 + 5 * CreateMapDuoiDat.lvMap;
             }
-            else if (GetComponent<MoTaVatThe>().scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set)
+            else if (GetComponent<MoTaVatThe>().typeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set)
             {
                 indexDam = 10 + 5 * CreateMapDuoiDat.lvMap;
             }
@@ -320,14 +320,14 @@ public class InfoWeapon : MonoBehaviour
             // first stops further hits and hides the projectile while the effect plays.
             if (collitionAnimator != null)
             {
-                if (component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
+                if (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
                 {
                     Destroy(base.gameObject.collider);
                     Destroy(base.gameObject.GetComponent<tk2dSprite>());
                     StopCoroutine("CallAnim");
                     StartCoroutine(CallAnim());
                 }
-                else if (component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ground || component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Hom_sat || component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set || component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay || component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Cua_chan)
+                else if (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.ground || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Hom_sat || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Cua_chan)
                 {
                     Destroy(base.gameObject.collider);
                     Destroy(base.gameObject.GetComponent<tk2dSprite>());
@@ -337,7 +337,7 @@ public class InfoWeapon : MonoBehaviour
 
                 // The projectile's own MoTaVatThe is read without a null check, so a projectile
                 // reaching this line must carry one.
-                if (component.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && (component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
+                if (component.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
                 {
                     Destroy(base.gameObject.collider);
                     Destroy(base.gameObject.GetComponent<tk2dSprite>());
@@ -349,7 +349,7 @@ public class InfoWeapon : MonoBehaviour
             CompponenRobot component3 = base.gameObject.GetComponent<CompponenRobot>();
             // A CompponenRobot projectile loses its collider on the first enemy or boss it
             // touches, so it counts only one hit.
-            if (component3 != null && (component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
+            if (component3 != null && (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
             {
                 Destroy(base.gameObject.collider);
                 component3.taoLucMoi();
@@ -365,7 +365,7 @@ public class InfoWeapon : MonoBehaviour
         {
             if (collitionAnimator != null)
             {
-                if (component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
+                if (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
                 {
                     Destroy(base.gameObject.collider);
                     Destroy(base.gameObject.GetComponent<tk2dSprite>());
@@ -380,7 +380,7 @@ public class InfoWeapon : MonoBehaviour
                 }
 
                 // Unlike the trigger path, only Enemy is matched here, not Boss_Enemy.
-                if (component.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy)
+                if (component.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy)
                 {
                     Destroy(base.gameObject.collider);
                     Destroy(base.gameObject.GetComponent<tk2dSprite>());
@@ -389,7 +389,7 @@ public class InfoWeapon : MonoBehaviour
             }
 
             CompponenRobot component3 = base.gameObject.GetComponent<CompponenRobot>();
-            if (component3 != null && (component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
+            if (component3 != null && (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
             {
                 Destroy(base.gameObject.collider);
             }

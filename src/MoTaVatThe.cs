@@ -12,11 +12,8 @@ public class MoTaVatThe : MonoBehaviour {
 	};
 	
 	public int enemyLoai = 0;
-	public TYPE_VATTHE scrollTypeVatThe = TYPE_VATTHE.Unknown;
+	public TYPE_VATTHE typeVatThe = TYPE_VATTHE.Unknown;
 
-	public MoTaVatThe(){
-	}
-	
 	// Use this for initialization
 	void Start (){
 	

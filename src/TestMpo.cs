@@ -19,7 +19,7 @@ public class TestMpo : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 		MoTaVatThe moTaVatThe = col.gameObject.GetComponent<MoTaVatThe>();
 		if (moTaVatThe != null){
-			if (moTaVatThe.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer){
+			if (moTaVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer){
 				Debug.Log("SendMessageOnDownMethodName " + SendMessageOnDownMethodName);
 				DoSendMessage(SendMessageOnDownMethodName);
 			}

@@ -17,7 +17,7 @@ public class ThangCuon : MonoBehaviour {
 		MoTaVatThe object1 = col.gameObject.GetComponent<MoTaVatThe>();
 		if(object1 != null)
 		{
-			if(object1.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
+			if(object1.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
 			{
 				// Looked up from ControlCreate.player, not from the colliding object, and cached
 				// so exit can reuse it.
@@ -34,7 +34,7 @@ public class ThangCuon : MonoBehaviour {
 		MoTaVatThe object1 = collisionInfo.gameObject.GetComponent<MoTaVatThe>();
 		if(object1 != null)
 		{
-			if(object1.scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
+			if(object1.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
 			{
 				// Exit may arrive with no cached reference, so it is looked up again here.
 				if(controlPlayer == null)

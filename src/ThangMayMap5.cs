@@ -9,7 +9,6 @@ public class ThangMayMap5 : MonoBehaviour {
     private float yCu;
     public float yDungT = 0.6f;
     public float yDungD = 4.4f;
-    public ThangMayMap5() { }
 
     // Use this for initialization
     void Start() {

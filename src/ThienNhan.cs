@@ -36,7 +36,7 @@ public class ThienNhan : MonoBehaviour {
 		// fired from here.
 		if(CreateMapDuoiDat.indexMap1 != 2)
 		{
-			this.enabled = false;
+			enabled = false;
 		}
 		objectMuaTo.SetActive(false);
 
@@ -114,10 +114,7 @@ public class ThienNhan : MonoBehaviour {
 		objectMuaTo.SetActive(true);
 		for(int i = 0; i < arrRenderChange.Count; i++)
 		{
-			Material material = arrRenderChange[i].material;
-			Color color = arrRenderChange[i].gameObject.GetComponent<tk2dSprite>().color;
-			color = Color.gray;
-			arrRenderChange[i].gameObject.GetComponent<tk2dSprite>().color = color;
+			arrRenderChange[i].gameObject.GetComponent<tk2dSprite>().color = Color.gray;
 		}
 	}
 	public void stopMua()
@@ -126,9 +123,7 @@ public class ThienNhan : MonoBehaviour {
 		objectMuaTo.SetActive(false);
 		for(int i = 0; i < arrRenderChange.Count; i++)
 		{
-			Color color = arrRenderChange[i].gameObject.GetComponent<tk2dSprite>().color;
-			color = Color.white;
-			arrRenderChange[i].gameObject.GetComponent<tk2dSprite>().color = color;
+			arrRenderChange[i].gameObject.GetComponent<tk2dSprite>().color = Color.white;
 		}
 	}
 	

@@ -109,7 +109,7 @@ public class TutorialGamePlay : MonoBehaviour {
 		btnOff3.SetActive(false);
 	}
 	
-	public void setFnishBoss()
+	public void setFinishBoss()
 	{
 		controlHand.gameObject.SetActive(true);
 		controlHand.resetControlHand(2);

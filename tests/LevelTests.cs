@@ -33,7 +33,7 @@ public class LevelTests
                 s.Run("wait 0.5");
                 float cam = Session.Find("Camera").transform.position.x;
                 foreach (Transform piece in CreateMapDuoiDat.Instance.parentLandTide.transform)
-                    if (piece.GetComponent<LandTideScript>() != null && piece.GetComponent<MoTaVatThe>().scrollTypeVatThe == MoTaVatThe.TYPE_VATTHE.ground)
+                    if (piece.GetComponent<LandTideScript>() != null && piece.GetComponent<MoTaVatThe>().typeVatThe == MoTaVatThe.TYPE_VATTHE.ground)
                         Assert.InRange(piece.position.x, cam - 2 - 2.1f, cam + 9.6f + 5 + 0.1f);
 
                 Engine.LoadScene("testSpine");
