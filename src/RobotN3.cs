@@ -234,7 +234,7 @@ public class RobotN3 : MonoBehaviour
         {
             // Both offsets are weapon minus target, so the angle and direction are measured from
             // the target toward the weapon.
-            float goc = this.changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x, objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
+            float goc = changeGocBan(objectAttack1.transform.position.x - controlSke.enemyTarget.transform.position.x, objectAttack1.transform.position.y - controlSke.enemyTarget.transform.position.y);
 
             // The aim point is 0.5 left of the target's x.
             float xDir = objectAttack1.transform.position.x - (controlSke.enemyTarget.transform.position.x - 0.5f);

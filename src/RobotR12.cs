@@ -73,7 +73,7 @@ public class RobotR12 : MonoBehaviour
     }
     public void skeHit()
     {
-        // Stopping coroutines first keeps a pending ationAttack1 from enabling objectAttack1 again
+        // Stopping coroutines first keeps a pending actionAttack1 from enabling objectAttack1 again
         // after it is switched off here.
         StopAllCoroutines();
         if (objectAttack1 != null && objectAttack1.activeSelf == true)
@@ -130,7 +130,7 @@ public class RobotR12 : MonoBehaviour
         }
     }
     #region CHIEU TAN CONG
-    IEnumerator ationAttack1(InfoWeapon infoWeapon )
+    IEnumerator actionAttack1(InfoWeapon infoWeapon )
     {
         if (s_FireBullet != null)
         {
@@ -154,7 +154,7 @@ public class RobotR12 : MonoBehaviour
             {
                 // The damage set below is in place before the 0.2 s wait ends and AttackWeapon
                 // runs.
-                StartCoroutine(ationAttack1(infoWeapon));
+                StartCoroutine(actionAttack1(infoWeapon));
             }
             else
             {

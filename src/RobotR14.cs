@@ -88,7 +88,7 @@ public class RobotR14 : MonoBehaviour {
 	//trang thái ch?y dang hit
 	public void skeHit()
 	{
-        // Stops a pending ationAttack1 or setupAttack2 and hides the weapons before the hit clip,
+        // Stops a pending actionAttack1 or setupAttack2 and hides the weapons before the hit clip,
         // so nothing fires after the hit.
         StopAllCoroutines();
         if (objectAttack1 != null && objectAttack1.activeSelf)
@@ -140,7 +140,7 @@ public class RobotR14 : MonoBehaviour {
 	}
 
     //hành ??ng ban
-    IEnumerator ationAttack1(InfoWeapon infoWeapon)
+    IEnumerator actionAttack1(InfoWeapon infoWeapon)
     {
         if (s_FireBullet != null)
         {
@@ -162,7 +162,7 @@ public class RobotR14 : MonoBehaviour {
             InfoWeapon objInfo_1 = objectAttack1.GetComponent<InfoWeapon>();
             if (objInfo_1.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
             {
-                StartCoroutine(ationAttack1(objInfo_1));
+                StartCoroutine(actionAttack1(objInfo_1));
             }
             else if (objInfo_1.type_weapon == InfoWeapon.TYPE_WEAPON.CHAM)
             {

@@ -129,7 +129,7 @@ public class RobotR2 : MonoBehaviour {
 	{
         // Coroutines stop first so actionAttack1 cannot show a weapon after death. Only active
         // weapons are destroyed.
-        base.StopAllCoroutines();
+        StopAllCoroutines();
         if (objectAttack1 != null && objectAttack1.activeSelf)
         {
             Destroy(objectAttack1);

@@ -148,21 +148,21 @@ public class RobotR4 : MonoBehaviour {
 	{
 		if(objectAttack1!=null)
 		{
-			InfoWeapon InfoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
             // A ranged weapon (BAN_XA) gets this robot as owner and fires at once. A STRIKE weapon
             // is only shown.
-            if (InfoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
+            if (infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
             {
                 objectAttack1.SetActive(true);
-				InfoWeapon.skeMain = this.gameObject;
-				InfoWeapon.AttackWeapon();
+				infoWeapon.skeMain = this.gameObject;
+				infoWeapon.AttackWeapon();
             }
-			else if(InfoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.STRIKE)
+			else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.STRIKE)
 			{
 				objectAttack1.SetActive(true);
 			}
 			// Damage is assigned after AttackWeapon() has already been called.
-			InfoWeapon.indexDam = controlSke.damAttack1;
+			infoWeapon.indexDam = controlSke.damAttack1;
 		}
 			
 		if(!strAttack1.Equals(string.Empty))
@@ -176,8 +176,8 @@ public class RobotR4 : MonoBehaviour {
 		if(objectAttack2!=null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon InfoWeapon = objectAttack2.GetComponent<InfoWeapon>();
-			InfoWeapon.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		
 		if(!strAttack2.Equals(string.Empty))

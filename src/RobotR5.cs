@@ -301,8 +301,8 @@ public class RobotR5 : MonoBehaviour {
 		if(objectAttack2!=null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon InfoWeapon = objectAttack2.GetComponent<InfoWeapon>();
-			InfoWeapon.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		
 		if(!strAttack2.Equals(string.Empty))

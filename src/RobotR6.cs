@@ -86,7 +86,7 @@ public class RobotR6 : MonoBehaviour {
 
 	public void skeHit()
 	{
-		// Cancels an ationAttack1 still in its 0.2 s wait, so a hit robot never fires that bullet.
+		// Cancels an actionAttack1 still in its 0.2 s wait, so a hit robot never fires that bullet.
 		// Active weapons are then hidden.
 		StopAllCoroutines();
 
@@ -153,7 +153,7 @@ public class RobotR6 : MonoBehaviour {
 	/// <summary>
 	/// The bullet is released 0.2 s after the fire sound starts.
 	/// </summary>
-	IEnumerator ationAttack1(InfoWeapon infoWeapon)
+	IEnumerator actionAttack1(InfoWeapon infoWeapon)
 	{
 		if(s_FireBullet!=null)
 		{
@@ -176,7 +176,7 @@ public class RobotR6 : MonoBehaviour {
 			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
 			{
 				// Only the bullet is delayed. The attack animation below starts right away.
-				StartCoroutine(ationAttack1(infoWeapon));
+				StartCoroutine(actionAttack1(infoWeapon));
 	        }
 			else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.STRIKE)
 			{

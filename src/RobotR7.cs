@@ -86,7 +86,7 @@ public class RobotR7 : MonoBehaviour {
 
 	public void skeHit()
 	{
-		// Stopping coroutines first drops a shot still queued in ationAttack1. Both weapons are
+		// Stopping coroutines first drops a shot still queued in actionAttack1. Both weapons are
 		// then hidden if shown.
 		StopAllCoroutines();
 
@@ -155,7 +155,7 @@ public class RobotR7 : MonoBehaviour {
 	/// Sound first, then the bullet after 0.2 s, with this robot set as the weapon's owner before
 	/// AttackWeapon().
 	/// </summary>
-	IEnumerator ationAttack1(InfoWeapon infoWeapon)
+	IEnumerator actionAttack1(InfoWeapon infoWeapon)
 	{
 		if(s_FireBullet!=null)
 		{
@@ -174,19 +174,19 @@ public class RobotR7 : MonoBehaviour {
 	{
 		if(objectAttack1!=null)
 		{
-			InfoWeapon InfoWeapon = objectAttack1.GetComponent<InfoWeapon>();
-			if(InfoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
+			InfoWeapon infoWeapon = objectAttack1.GetComponent<InfoWeapon>();
+			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
 			{
 				// The coroutine delays only the bullet. The animation is set below in the same
 				// call.
-				StartCoroutine(ationAttack1(InfoWeapon));
+				StartCoroutine(actionAttack1(infoWeapon));
 	        }
-			else if(InfoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.STRIKE)
+			else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.STRIKE)
 			{
 				objectAttack1.SetActive(true);
 			}
 			// Damage is in place before the delayed shot fires.
-			InfoWeapon.indexDam = controlSke.damAttack1;
+			infoWeapon.indexDam = controlSke.damAttack1;
 		}
 			
 		if(!strAttack1.Equals(string.Empty))
@@ -200,8 +200,8 @@ public class RobotR7 : MonoBehaviour {
 		if(objectAttack2!=null)
 		{
 			objectAttack2.SetActive(true);
-			InfoWeapon InfoWeapon = objectAttack2.GetComponent<InfoWeapon>();
-			InfoWeapon.indexDam = controlSke.damAttack2;
+			InfoWeapon infoWeapon = objectAttack2.GetComponent<InfoWeapon>();
+			infoWeapon.indexDam = controlSke.damAttack2;
 		}
 		
 		if(!strAttack2.Equals(string.Empty))

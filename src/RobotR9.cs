@@ -77,7 +77,7 @@ public class RobotR9 : MonoBehaviour {
 	
 	public void skeHit(){
 		// Coroutines are stopped and weapons hidden before the hit animation starts, so a queued
-		// shot from ationAttack1 never fires after the hit.
+		// shot from actionAttack1 never fires after the hit.
 		StopAllCoroutines();
 		if(objectAttack1 != null && objectAttack1.activeSelf){
 			objectAttack1.SetActive(false);
@@ -138,7 +138,7 @@ public class RobotR9 : MonoBehaviour {
 	/// The fire sound plays at once. The weapon appears and fires 0.2 s later, after skeAttack1 has
 	/// already set its damage.
 	/// </summary>
-	IEnumerator ationAttack1(InfoWeapon infoWeapon){
+	IEnumerator actionAttack1(InfoWeapon infoWeapon){
 		if(s_FireBullet != null){
 			audio.clip = s_FireBullet;
 			audio.loop = false;
@@ -159,7 +159,7 @@ public class RobotR9 : MonoBehaviour {
 			
 			if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA){
 				
-				StartCoroutine(ationAttack1(infoWeapon));
+				StartCoroutine(actionAttack1(infoWeapon));
 				
 			}else if(infoWeapon.type_weapon == InfoWeapon.TYPE_WEAPON.ATTACK_GAN_MAU){
 				objectAttack1.SetActive(true);
