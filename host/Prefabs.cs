@@ -133,7 +133,7 @@ public static class Prefabs
         move.speed = new Vector2(speed, speed);
         Add<MoTaVatThe>(go).typeVatThe = kind;
         InfoWeapon weapon = Add<InfoWeapon>(go);
-        weapon.collitionAnimator = Animator("burst", go.transform, "burst", 0.3f);
+        weapon.collisionAnimator = Animator("burst", go.transform, "burst", 0.3f);
         BoxCollider box = Add<BoxCollider>(go);
         box.isTrigger = true;
         box.size = new Vector3(0.3f, 0.2f, 1);
@@ -211,7 +211,7 @@ public static class Prefabs
         Add<MoTaVatThe>(go).typeVatThe = MoTaVatThe.TYPE_VATTHE.AttackBossEnemy;
         InfoWeapon weapon = Add<InfoWeapon>(go);
         weapon.type_weapon = InfoWeapon.TYPE_WEAPON.BOM_BOSS5;
-        weapon.collitionAnimator = Animator("burst", go.transform, "burst", 0.3f);
+        weapon.collisionAnimator = Animator("burst", go.transform, "burst", 0.3f);
         Add<Rigidbody>(go).mass = 20;
         Add<BoxCollider>(go).size = new Vector3(0.3f, 0.6f, 1);
         return go;
@@ -258,8 +258,8 @@ public static class Prefabs
         player.speed = new Vector2(4, 4);
         player.hp = player.fullHp = 100;
         player.damAttack = player.damAttackThuc = 10;
-        player.timeFzzeAttack = 0.3f;
-        player.timeFzzeHit = 1;
+        player.timeFreezeAttack = 0.3f;
+        player.timeFreezeHit = 1;
         player.isNguoiMayBanXa = vehicle;
         player.speedAttack = 1;
         player.sendMessageTarget = go;

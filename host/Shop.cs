@@ -132,7 +132,7 @@ public static partial class Scenes
             item.numItem[i] = Text("numItem" + (i + 1), item.btnItems[i].transform);
             item.numItem[i].gameObject.SetActive(false);
         }
-        item.choiseItem = Obj("choiseItem", group.transform);
+        item.choiceItem = Obj("choiceItem", group.transform);
         item.txtValue = Text("txtItemValue", group.transform);
         Button("touchBuyItem", group, group.transform);
         item.btnChoose = Button("touchChooseItem", group, group.transform);
@@ -158,7 +158,7 @@ public static partial class Scenes
         for (int i = 0; i < ControlUpgrade.maxLevel; i++) Add<tk2dSprite>("cell" + i, upgrade.bar.transform);
         upgrade.txtValue = Text("txtUpgradeValue", group.transform);
         upgrade.btnUpgrade = Button("touchUpgrade", group, group.transform);
-        upgrade.choiseItem = Obj("choisePart", group.transform);
+        upgrade.choiceItem = Obj("choicePart", group.transform);
         for (int i = 1; i <= 4; i++) Button("touchPart" + i, group, group.transform);
     }
 
@@ -175,9 +175,9 @@ public static partial class Scenes
         vehicles.spineVer3 = Add<SkeletonAnimation>("spineVer3", group.transform).gameObject;
         vehicles.spineVer4 = Add<SkeletonAnimation>("spineVer4", group.transform).gameObject;
         vehicles.barDamage = Obj("barDamage", group.transform);
-        vehicles.barHeath = Obj("barHeath", group.transform);
+        vehicles.barHealth = Obj("barHealth", group.transform);
         vehicles.barSpeed = Obj("barSpeed", group.transform);
-        foreach (GameObject bar in new[] { vehicles.barDamage, vehicles.barHeath, vehicles.barSpeed })
+        foreach (GameObject bar in new[] { vehicles.barDamage, vehicles.barHealth, vehicles.barSpeed })
             for (int i = 0; i < 6; i++) Add<tk2dSprite>("cell" + i, bar.transform);
         vehicles.numVer = new tk2dTextMesh[4];
         for (int i = 0; i < 4; i++)
@@ -186,7 +186,7 @@ public static partial class Scenes
             vehicles.numVer[i].gameObject.SetActive(false);
             Button("touchBtnItem" + (i + 1), group, group.transform);
         }
-        vehicles.choiseItem = Obj("choiseVehicle", group.transform);
+        vehicles.choiceItem = Obj("choiceVehicle", group.transform);
         vehicles.btnEquip = Button("touchBtnEquip", group, group.transform);
         Button("touchBtnBuy", group, group.transform);
     }

@@ -210,7 +210,7 @@ public class ControlCreate : MonoBehaviour {
 	/// </summary>
 	public void stopAllAction () {
 		stopActionBtn();
-		StartCoroutine(resumeAfterHit(player.GetComponent<ControlPlayer>().timeFzzeHit));
+		StartCoroutine(resumeAfterHit(player.GetComponent<ControlPlayer>().timeFreezeHit));
 	}
 
 	private System.Collections.IEnumerator resumeAfterHit (float time) {
@@ -370,7 +370,7 @@ public class ControlCreate : MonoBehaviour {
 		vehicle.transform.parent = playerNguoi.transform.parent;
 		vehicle.transform.position = playerNguoi.transform.position;
 		ControlPlayer controlPlayer = vehicle.GetComponent<ControlPlayer>();
-		controlPlayer.hp = controlPlayer.fullHp = ControlVehicles.getHeathVehicles();
+		controlPlayer.hp = controlPlayer.fullHp = ControlVehicles.getHealthVehicles();
 		controlPlayer.damAttack = controlPlayer.damAttackThuc = ControlVehicles.getDameVehicles();
 		controlPlayer.speed = new Vector2(ControlVehicles.getSpeedVehicles(), controlPlayer.speed.y);
 		playerNguoi.SetActive(false);

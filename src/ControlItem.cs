@@ -19,7 +19,7 @@ public class ControlItem : MonoBehaviour {
 	public tk2dTextMesh txtValue;
 	public GameObject btnChoose;
 	public GameObject[] slotItem;
-	public GameObject choiseItem;
+	public GameObject choiceItem;
 	public GameObject notification;
 	public tk2dTextMesh tmGold;
 	public tk2dTextMesh tmGem;
@@ -58,7 +58,7 @@ public class ControlItem : MonoBehaviour {
 
 	private void selectItem (int idItem) {
 		curItem = idItem;
-		choiseItem.transform.localPosition = new Vector3(btnItems[curItem-1].transform.localPosition.x, btnItems[curItem-1].transform.localPosition.y, -2);
+		choiceItem.transform.localPosition = new Vector3(btnItems[curItem-1].transform.localPosition.x, btnItems[curItem-1].transform.localPosition.y, -2);
 		txtValue.text = string.Empty + value[curItem-1];
 		btnChoose.SetActive(getHaveItem(curItem) > 0 && !isChosen(curItem));
 	}

@@ -50,12 +50,12 @@ public class ControlPlayer : MonoBehaviour {
 	
 	public int indexCombo=1;
 	
-	public float timeFzzeHit=2.0f;
-	public float timeFzzeAttack=2.0f;
+	public float timeFreezeHit=2.0f;
+	public float timeFreezeAttack=2.0f;
 	
 	public float maxHeightScreen=11.54f;
 	
-	public float timeNextEffectBoddy=2.0f;
+	public float timeNextEffectBody=2.0f;
 	
 	public TYPE_STATE type_state = TYPE_STATE.RUN;
 	
@@ -102,8 +102,8 @@ public class ControlPlayer : MonoBehaviour {
 	
 	public float timeJumpMax=1.0f;
 	
-	float countTimeFzzeHit=0.0f;
-	float countTimeFzzeAttack=0.0f;	
+	float countTimeFreezeHit=0.0f;
+	float countTimeFreezeAttack=0.0f;	
 	
 	public bool isThangMay=false;
 	public bool isThangCuonTien=false;
@@ -140,10 +140,10 @@ public class ControlPlayer : MonoBehaviour {
 		List<GameObject> listCollEnemy = new List<GameObject>();
 		List<GameObject> listCollBoss = new List<GameObject>();
 		
-		public bool isEffectBoddy=false;
-		float countTimeNextEffectBoddy=0.0f;
+		public bool isEffectBody=false;
+		float countTimeNextEffectBody=0.0f;
 	
-		bool checkEffectBoddy=false;
+		bool checkEffectBody=false;
 		
 		float timeActiveBlockHienTai=4.0f;
 		bool isTimeBlock=false;
@@ -167,7 +167,7 @@ public class ControlPlayer : MonoBehaviour {
 		if (CreateMapDuoiDat.indexMap1 == 5)
 			maxHeightScreen = 9.38f;
 		
-		setupBeforCamera ();
+		setupBeforeCamera ();
 		
 		// speedThuc is the base speed. Speed items add to speed from it, and expiry restores it.
 		speedThuc = new Vector2(speed.x, speed.y);
@@ -232,39 +232,39 @@ public class ControlPlayer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Blinks skeleton alpha between 0.3 and 1 at 3 per second for timeNextEffectBoddy seconds,
+	/// Blinks skeleton alpha between 0.3 and 1 at 3 per second for timeNextEffectBody seconds,
 	/// then sets alpha back to 1.
 	/// </summary>
 	void updateEffectBody()
 	{
-		if(isEffectBoddy)
+		if(isEffectBody)
 		{
-			if(countTimeNextEffectBoddy>=timeNextEffectBoddy)
+			if(countTimeNextEffectBody>=timeNextEffectBody)
 			{
-				countTimeNextEffectBoddy=0.0f;
+				countTimeNextEffectBody=0.0f;
 				skeletonAnimation.skeleton.a=1;
 								
-				isEffectBoddy = false;
+				isEffectBody = false;
 				return;
 			}
 			else
 			{
-				countTimeNextEffectBoddy+=Time.deltaTime;
+				countTimeNextEffectBody+=Time.deltaTime;
 			}
 			
 			if(skeletonAnimation.skeleton!=null)
 			{
 				if(skeletonAnimation.skeleton.a>=1)
 				{
-					checkEffectBoddy = true;	
+					checkEffectBody = true;	
 				}
 				else
 				if(skeletonAnimation.skeleton.a<=0.3f)
 				{
-					checkEffectBoddy = false;	
+					checkEffectBody = false;	
 				}
 				
-				if(checkEffectBoddy)
+				if(checkEffectBody)
 				{
 					skeletonAnimation.skeleton.a-=Time.deltaTime*3;
 				}
@@ -283,14 +283,14 @@ public class ControlPlayer : MonoBehaviour {
 		if(gameObject.transform.rotation.x>xR)
 			transform.rotation = Quaternion.identity;
 		
-		if(countTimeFzzeHit>0)
+		if(countTimeFreezeHit>0)
 		{
-			countTimeFzzeHit-=Time.deltaTime;
+			countTimeFreezeHit-=Time.deltaTime;
 		}
 		
-		if(countTimeFzzeAttack>0)
+		if(countTimeFreezeAttack>0)
 		{
-			countTimeFzzeAttack-=Time.deltaTime;
+			countTimeFreezeAttack-=Time.deltaTime;
 		}
 			
 		// The loop walks backwards so removals do not skip entries. Deactivated contacts are
@@ -510,7 +510,7 @@ public class ControlPlayer : MonoBehaviour {
 	/// Snaps the camera with the same clamps FixedUpdate uses, so the first frame is already
 	/// framed.
 	/// </summary>
-	public void setupBeforCamera () 
+	public void setupBeforeCamera () 
 	{
 		positionXCamera = transform.position.x-rangeAfterCameraPX;
 		positionYCamera = transform.position.y-rangeAfterCameraPY;
@@ -555,9 +555,9 @@ public class ControlPlayer : MonoBehaviour {
 	/// <summary>
 	/// Attack tracks play at speedAttack. Other tracks keep their own time scale.
 	/// </summary>
-	public void setTrackSke (TrackEntry trackEntryNew, bool checkActack ) 
+	public void setTrackSke (TrackEntry trackEntryNew, bool checkAttack ) 
 	{
-		if(checkActack)
+		if(checkAttack)
 		{
 			trackEntryNew.timeScale  = speedAttack;			
 			trackEntrySke = trackEntryNew;
@@ -581,7 +581,7 @@ public class ControlPlayer : MonoBehaviour {
 	{
 		if(!checkNhayLen && checkActionJump)
 		{
-			if(countTimeFzzeHit<=0)
+			if(countTimeFreezeHit<=0)
 			{
 				heTrongLuc= 1.2f;
 				countTimeTrongLuc=0;
@@ -793,9 +793,9 @@ public class ControlPlayer : MonoBehaviour {
 	{		
 		if(type_state!=TYPE_STATE.DIE)
 		{
-			if(countTimeFzzeHit<=0)
+			if(countTimeFreezeHit<=0)
 			{
-				if(countTimeFzzeAttack<=0)
+				if(countTimeFreezeAttack<=0)
 				{
 					if(type_state!=TYPE_STATE.DAM_THANG)
 					{ 
@@ -931,7 +931,7 @@ public class ControlPlayer : MonoBehaviour {
 							attackThang.SetActive(true);
 							
 							// The attack freeze is set only when attackThang exists.
-							countTimeFzzeAttack = timeFzzeAttack;
+							countTimeFreezeAttack = timeFreezeAttack;
 						}
 					}
 					else
@@ -949,7 +949,7 @@ public class ControlPlayer : MonoBehaviour {
 							
 							checkNhanCombo = true;
 							
-							countTimeFzzeAttack = timeFzzeAttack;
+							countTimeFreezeAttack = timeFreezeAttack;
 						}
 					}
 				}
@@ -1539,7 +1539,7 @@ public class ControlPlayer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sets the hit freeze that blocks jumping and attacking for timeFzzeHit seconds. It ends any
+	/// Sets the hit freeze that blocks jumping and attacking for timeFreezeHit seconds. It ends any
 	/// rise and starts the invulnerability window.
 	/// </summary>
 	void robotHit (MoTaVatThe.TYPE_VATTHE typeAttack) 
@@ -1549,7 +1549,7 @@ public class ControlPlayer : MonoBehaviour {
 			ControlCreate.Instance.stopAllAction();
 		}
 		
-		countTimeFzzeHit = timeFzzeHit;
+		countTimeFreezeHit = timeFreezeHit;
 		
 		if(checkNhayLen)
 		{
@@ -1634,7 +1634,7 @@ public class ControlPlayer : MonoBehaviour {
 	}
 	
 	//Item
-	public void useItenInGame (int idItem)
+	public void useItemInGame (int idItem)
 	{
 		// Items apply only while ControlCreate.isPause is 1.
 		if(ControlCreate.isPause==1)
@@ -1709,7 +1709,7 @@ public class ControlPlayer : MonoBehaviour {
 						
 						// The bonus is truncated. For example, damAttack 10 gives 12 with item 3
 						// and 14 with item 4, while damAttack 4 gives 4.
-						info.indexDam = damAttack+(int)(damAttack*0.2f);;
+						info.indexDam = damAttack+(int)(damAttack*0.2f);
 					}
 				}
 				break;
@@ -1744,7 +1744,7 @@ public class ControlPlayer : MonoBehaviour {
 							}
 						}
 						
-						info.indexDam = damAttack+(int)(damAttack*0.4f);;
+						info.indexDam = damAttack+(int)(damAttack*0.4f);
 					}
 				}
 				break;

@@ -15,13 +15,13 @@ public class ControlUpgrade : MonoBehaviour {
 	/// <summary>
 	/// Local x,y of the selection marker under each of the four part buttons.
 	/// </summary>
-	private float[,] positionChoise = {{-2.45f,-1.55f},{-1.3f,-1.55f},{-0.15f,-1.55f},{1f,-1.55f}};
+	private float[,] positionChoice = {{-2.45f,-1.55f},{-1.3f,-1.55f},{-0.15f,-1.55f},{1f,-1.55f}};
 
 	public GameObject[] heros;
 	public GameObject bar;
 	public tk2dTextMesh txtValue;
 	public GameObject btnUpgrade;
-	public GameObject choiseItem;
+	public GameObject choiceItem;
 	public GameObject notification;
 	public tk2dTextMesh tmGold;
 	public tk2dTextMesh tmGem;
@@ -72,7 +72,7 @@ public class ControlUpgrade : MonoBehaviour {
 	private void selectPart (int idItem) {
 		SoundManager.Instance.btnClickTouch();
 		curItem = idItem;
-		choiseItem.transform.localPosition = new Vector3(positionChoise[curItem-1,0], positionChoise[curItem-1,1], -2);
+		choiceItem.transform.localPosition = new Vector3(positionChoice[curItem-1,0], positionChoice[curItem-1,1], -2);
 		resetBar();
 		nextBar();
 	}

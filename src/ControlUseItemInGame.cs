@@ -90,34 +90,34 @@ public class ControlUseItemInGame : MonoBehaviour
     {
         switch (idItem)
         {
-            case 1:
+            case MauNho:
                 spriteTk.SetSprite(idMauNho);
                 break;
-            case 2:
+            case MauTo:
                 spriteTk.SetSprite(idMauTo);
                 break;
-            case 3:
+            case AttackNho:
                 spriteTk.SetSprite(idAttackNho);
                 break;
-            case 4:
+            case AttackTo:
                 spriteTk.SetSprite(idAttackTo);
                 break;
-            case 5:
+            case GiayNho:
                 spriteTk.SetSprite(idGiayNho);
                 break;
-            case 6:
+            case GiayTo:
                 spriteTk.SetSprite(idGiayTo);
                 break;
-            case 7:
+            case KhienNho:
                 spriteTk.SetSprite(idKhienNho);
                 break;
-            case 8:
+            case KhienTo:
                 spriteTk.SetSprite(idKhienTo);
                 break;
-            case 9:
+            case boomNho:
                 spriteTk.SetSprite(idBomNho);
                 break;
-            case 10:
+            case boomTo:
                 spriteTk.SetSprite(idBomTo);
                 break;
             // An unknown id shows the small-heal sprite but still stores that id.
@@ -129,7 +129,7 @@ public class ControlUseItemInGame : MonoBehaviour
         int haveItem = ControlItem.getHaveItem(idItem);
         // On map 0, item 9 always gets 2 uses whatever is owned. useItem does not deduct stored
         // stock there.
-        if (CreateMapDuoiDat.indexMap1 == 0 && idItem == 9)
+        if (CreateMapDuoiDat.indexMap1 == 0 && idItem == boomNho)
         {
             haveItem = 2;
         }
@@ -153,19 +153,19 @@ public class ControlUseItemInGame : MonoBehaviour
         switch (idVehicle)
         {
             case 1:
-                spriteTk.SetSprite(3);
+                spriteTk.SetSprite(Vehicle1);
                 break;
             case 2:
-                spriteTk.SetSprite(6);
+                spriteTk.SetSprite(CarPolice);
                 break;
             case 3:
-                spriteTk.SetSprite(8);
+                spriteTk.SetSprite(Monster1);
                 break;
             case 4:
-                spriteTk.SetSprite(2);
+                spriteTk.SetSprite(Monster2);
                 break;
             default:
-                spriteTk.SetSprite(6);
+                spriteTk.SetSprite(CarPolice);
                 break;
         }
 
@@ -191,11 +191,11 @@ public class ControlUseItemInGame : MonoBehaviour
             }
 
             text.text = "x" + soLuongItem;
-            ControlCreate.player.GetComponent<ControlPlayer>().useItenInGame(idItem);
+            ControlCreate.player.GetComponent<ControlPlayer>().useItemInGame(idItem);
             if (soLuongItem <= 0)
             {
                 // The first child is hidden once the count reaches zero.
-                base.transform.GetChild(0).gameObject.SetActive(false);
+                transform.GetChild(0).gameObject.SetActive(false);
             }
         }
     }

@@ -19,7 +19,7 @@ public class ControlVehicles : MonoBehaviour {
 	public GameObject spineVer3;
 	public GameObject spineVer4;
 	public GameObject barDamage;
-	public GameObject barHeath;
+	public GameObject barHealth;
 	public GameObject barSpeed;
 	public GameObject btnEquip;
 	public tk2dTextMesh[] numVer;
@@ -29,8 +29,8 @@ public class ControlVehicles : MonoBehaviour {
 	/// <summary>
 	/// Local x,y of the selection marker under each of the four vehicle buttons.
 	/// </summary>
-	private float[,] positionChoise = {{-2.45f,-1.55f},{-1.3f,-1.55f},{-0.15f,-1.55f},{1f,-1.55f}};
-	public GameObject choiseItem;
+	private float[,] positionChoice = {{-2.45f,-1.55f},{-1.3f,-1.55f},{-0.15f,-1.55f},{1f,-1.55f}};
+	public GameObject choiceItem;
 	public GameObject notification;
 	// Use this for initialization
 	void Start () {
@@ -117,7 +117,7 @@ public class ControlVehicles : MonoBehaviour {
 		spineVer3.SetActive(false);
 		spineVer4.SetActive(false);
 		changeBar();
-		choiseItem.transform.localPosition = new Vector3(positionChoise[curItem-1,0], positionChoise[curItem-1,1], -2);
+		choiceItem.transform.localPosition = new Vector3(positionChoice[curItem-1,0], positionChoice[curItem-1,1], -2);
 	}
 	void touchBtnItem2(){
 		curItem = 2;
@@ -135,7 +135,7 @@ public class ControlVehicles : MonoBehaviour {
 		spineVer3.SetActive(false);
 		spineVer4.SetActive(false);
 		changeBar();
-		choiseItem.transform.localPosition = new Vector3(positionChoise[curItem-1,0], positionChoise[curItem-1,1], -2);
+		choiceItem.transform.localPosition = new Vector3(positionChoice[curItem-1,0], positionChoice[curItem-1,1], -2);
 	}
 	void touchBtnItem3(){
 		curItem = 3;
@@ -153,7 +153,7 @@ public class ControlVehicles : MonoBehaviour {
 		spineVer3.SetActive(true);
 		spineVer4.SetActive(false);
 		changeBar();
-		choiseItem.transform.localPosition = new Vector3(positionChoise[curItem-1,0], positionChoise[curItem-1,1], -2);
+		choiceItem.transform.localPosition = new Vector3(positionChoice[curItem-1,0], positionChoice[curItem-1,1], -2);
 	}
 	void touchBtnItem4(){
 		curItem = 4;
@@ -171,7 +171,7 @@ public class ControlVehicles : MonoBehaviour {
 		spineVer3.SetActive(false);
 		spineVer4.SetActive(true);
 		changeBar();
-		choiseItem.transform.localPosition = new Vector3(positionChoise[curItem-1,0], positionChoise[curItem-1,1], -2);
+		choiceItem.transform.localPosition = new Vector3(positionChoice[curItem-1,0], positionChoice[curItem-1,1], -2);
 	}
 	void touchBtnItem5(){
 		
@@ -214,7 +214,7 @@ public class ControlVehicles : MonoBehaviour {
 	/// <summary>
 	/// Example: vehicle 2 gives 150 + 3*30 = 240.
 	/// </summary>
-	public static int getHeathVehicles(){
+	public static int getHealthVehicles(){
 		int[,] dameVer = {{3,3,4},{2,3,4},{4,3,3},{2,4,2}};
 		return (150 + dameVer[getEquipState()-1,1]*30);
 	}
@@ -228,21 +228,21 @@ public class ControlVehicles : MonoBehaviour {
 	}
 	private void changeBar(){
 		int valueDamage = infoVer[curItem-1,0];
-		int valueHeath = infoVer[curItem-1,1];
+		int valueHealth = infoVer[curItem-1,1];
 		int valueSpeed = infoVer[curItem-1,2];
 		
 		// All six cells are reset before filling, so a smaller value leaves no cells from the
 		// previous vehicle.
 		for (int i = 0; i < 6; i++) {
 			barDamage.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(66);
-			barHeath.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(66);
+			barHealth.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(66);
 			barSpeed.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(66);
 		}
 		for (int i = 0; i < valueDamage; i++) {
 			barDamage.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(59);
 		}
-		for (int i = 0; i < valueHeath; i++) {
-			barHeath.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(59);
+		for (int i = 0; i < valueHealth; i++) {
+			barHealth.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(59);
 		}
 		for (int i = 0; i < valueSpeed; i++) {
 			barSpeed.transform.GetChild(i).GetComponent<tk2dSprite>().SetSprite(59);

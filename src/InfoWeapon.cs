@@ -38,7 +38,7 @@ public class InfoWeapon : MonoBehaviour
 
     public int lvParen;
 
-    public tk2dSpriteAnimator collitionAnimator;
+    public tk2dSpriteAnimator collisionAnimator;
 
     public DiemEffectVaCham diemEffectVaCham;
 
@@ -55,9 +55,9 @@ public class InfoWeapon : MonoBehaviour
 
     private void Start()
     {
-        if (collitionAnimator != null)
+        if (collisionAnimator != null)
         {
-            collitionAnimator.gameObject.SetActive(false);
+            collisionAnimator.gameObject.SetActive(false);
         }
 
         if (GetComponent<MoTaVatThe>() != null)
@@ -103,26 +103,26 @@ public class InfoWeapon : MonoBehaviour
         // The bullet takes the player's current z rotation, so it fires along the player's facing
         // angle.
         float z = ControlCreate.player.transform.eulerAngles.z;
-        GameObject gameObject = Instantiate(prefabBullet) as GameObject;
-        gameObject.transform.eulerAngles = new Vector3(0f, 0f, z);
-        gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, gameObject.transform.position.z);
+        GameObject bullet = Instantiate(prefabBullet) as GameObject;
+        bullet.transform.eulerAngles = new Vector3(0f, 0f, z);
+        bullet.transform.position = new Vector3(transform.position.x, transform.position.y, bullet.transform.position.z);
         // Bullets are parented three levels up when lvParen is 1, otherwise two. Those ancestors
         // must exist or the parent lookup throws.
         if (lvParen == 1)
         {
-            gameObject.transform.parent = base.transform.parent.parent.parent;
+            bullet.transform.parent = transform.parent.parent.parent;
         }
         else
         {
-            gameObject.transform.parent = base.transform.parent.parent;
+            bullet.transform.parent = transform.parent.parent;
         }
 
-        MoveScript component = gameObject.GetComponent<MoveScript>();
-        component.moveThuong = false;
-        component.moveKoThuongY = false;
-        InfoWeapon component2 = gameObject.GetComponent<InfoWeapon>();
-        component2.indexDam = indexDam;
-        component.transform.rotation = Quaternion.Euler(0f, 0f, z);
+        MoveScript moveScript = bullet.GetComponent<MoveScript>();
+        moveScript.moveThuong = false;
+        moveScript.moveKoThuongY = false;
+        InfoWeapon infoW = bullet.GetComponent<InfoWeapon>();
+        infoW.indexDam = indexDam;
+        moveScript.transform.rotation = Quaternion.Euler(0f, 0f, z);
     }
 
     private IEnumerator PolicecarAttack()
@@ -143,21 +143,21 @@ public class InfoWeapon : MonoBehaviour
         for (int i = 0; i < 10; i++)
         {
             GameObject shotTransform = Instantiate(prefabBullet) as GameObject;
-            shotTransform.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, shotTransform.transform.position.z);
+            shotTransform.transform.position = new Vector3(transform.position.x, transform.position.y, shotTransform.transform.position.z);
             if (lvParen == 1)
             {
-                shotTransform.transform.parent = base.transform.parent.parent.parent;
+                shotTransform.transform.parent = transform.parent.parent.parent;
             }
             else
             {
-                shotTransform.transform.parent = base.transform.parent.parent;
+                shotTransform.transform.parent = transform.parent.parent;
             }
 
-            MoveScript moveScipt = shotTransform.GetComponent<MoveScript>();
-            moveScipt.moveThuong = false;
+            MoveScript moveScript = shotTransform.GetComponent<MoveScript>();
+            moveScript.moveThuong = false;
             InfoWeapon infoW = shotTransform.GetComponent<InfoWeapon>();
             infoW.indexDam = indexDam;
-            moveScipt.transform.rotation = Quaternion.Euler(0f, 0f, goc);
+            moveScript.transform.rotation = Quaternion.Euler(0f, 0f, goc);
             goc += 9f;
             SoundManager.Instance.enemyBanDan();
             yield return new WaitForSeconds(0.2f);
@@ -167,14 +167,14 @@ public class InfoWeapon : MonoBehaviour
     private IEnumerator banTenLua()
     {
         GameObject shotTransform = Instantiate(prefabBullet) as GameObject;
-        shotTransform.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, shotTransform.transform.position.z);
+        shotTransform.transform.position = new Vector3(transform.position.x, transform.position.y, shotTransform.transform.position.z);
         if (lvParen == 1)
         {
-            shotTransform.transform.parent = base.transform.parent.parent.parent;
+            shotTransform.transform.parent = transform.parent.parent.parent;
         }
         else
         {
-            shotTransform.transform.parent = base.transform.parent.parent;
+            shotTransform.transform.parent = transform.parent.parent;
         }
 
         InfoWeapon infoW = shotTransform.GetComponent<InfoWeapon>();
@@ -195,38 +195,38 @@ public class InfoWeapon : MonoBehaviour
 
     public void AttackThaBom()
     {
-        GameObject gameObject = Instantiate(prefabBullet) as GameObject;
-        gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.2f);
+        GameObject bullet = Instantiate(prefabBullet) as GameObject;
+        bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.2f);
         if (lvParen == 1)
         {
-            gameObject.transform.parent = base.transform.parent.parent.parent;
+            bullet.transform.parent = transform.parent.parent.parent;
         }
         else
         {
-            gameObject.transform.parent = base.transform.parent.parent;
+            bullet.transform.parent = transform.parent.parent;
         }
-        InfoWeapon component2 = gameObject.GetComponent<InfoWeapon>();
-        component2.indexDam = indexDam;
+        InfoWeapon infoW = bullet.GetComponent<InfoWeapon>();
+        infoW.indexDam = indexDam;
     }
 
     public void AttackWeapon(float goc, float xTile, float yTile)
     {
-        GameObject gameObject = Instantiate(prefabBullet) as GameObject;
-        gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.2f);
+        GameObject bullet = Instantiate(prefabBullet) as GameObject;
+        bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.2f);
         if (lvParen == 1)
         {
-            gameObject.transform.parent = base.transform.parent.parent.parent;
+            bullet.transform.parent = transform.parent.parent.parent;
         }
         else
         {
-            gameObject.transform.parent = base.transform.parent.parent;
+            bullet.transform.parent = transform.parent.parent;
         }
 
-        MoveScript component = gameObject.GetComponent<MoveScript>();
-        component.direction = new Vector2(xTile, yTile);
-        InfoWeapon component2 = gameObject.GetComponent<InfoWeapon>();
-        component2.indexDam = indexDam;
-        component.transform.rotation = Quaternion.Euler(0f, 0f, goc);
+        MoveScript moveScript = bullet.GetComponent<MoveScript>();
+        moveScript.direction = new Vector2(xTile, yTile);
+        InfoWeapon infoW = bullet.GetComponent<InfoWeapon>();
+        infoW.indexDam = indexDam;
+        moveScript.transform.rotation = Quaternion.Euler(0f, 0f, goc);
     }
 
     /// <summary>
@@ -236,15 +236,14 @@ public class InfoWeapon : MonoBehaviour
     /// </summary>
     public void thaEnemy(float xStart, float yStart, float xEnd, float yEnd, float timeStartToEnd)
     {
-        GameObject gameObject = Instantiate(prefabBullet) as GameObject;
-        gameObject.transform.position = new Vector3(xStart, yStart, base.transform.position.z - 0.1f);
-        gameObject.transform.parent = base.transform.parent.parent;
-        Vector3 v = new Vector3(xEnd, yEnd, gameObject.transform.position.z);
-        iTween.MoveTo(gameObject, iTween.Hash("position", v, "time", timeStartToEnd, "easetype", iTween.EaseType.linear));
-        gameObject.GetComponent<ControlRobot>().pauseAttack();
-        gameObject.GetComponent<ControlRobot>().rangeAttack1 = 2.4f;
+        GameObject enemy = Instantiate(prefabBullet) as GameObject;
+        enemy.transform.position = new Vector3(xStart, yStart, transform.position.z - 0.1f);
+        enemy.transform.parent = transform.parent.parent;
+        iTween.MoveTo(enemy, iTween.Hash("position", new Vector3(xEnd, yEnd, enemy.transform.position.z), "time", timeStartToEnd, "easetype", iTween.EaseType.linear));
+        enemy.GetComponent<ControlRobot>().pauseAttack();
+        enemy.GetComponent<ControlRobot>().rangeAttack1 = 2.4f;
         // Registered so the map tracks it with its other shown enemies.
-        CreateMapDuoiDat.Instance.arrEnemyShow.Add(gameObject);
+        CreateMapDuoiDat.Instance.arrEnemyShow.Add(enemy);
     }
 
     /// <summary>
@@ -253,22 +252,22 @@ public class InfoWeapon : MonoBehaviour
     /// </summary>
     private IEnumerator CallAnim()
     {
-        if (collitionAnimator != null)
+        if (collisionAnimator != null)
         {
-            tk2dSpriteAnimator animator = Instantiate(collitionAnimator, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), base.transform.rotation) as tk2dSpriteAnimator;
+            tk2dSpriteAnimator animator = Instantiate(collisionAnimator, transform.position, transform.rotation) as tk2dSpriteAnimator;
             // The effect is parented beside the projectile rather than under it, so it survives
             // the projectile's destruction.
-            animator.transform.parent = base.transform.parent;
+            animator.transform.parent = transform.parent;
             animator.gameObject.SetActive(true);
-            animator.Play(animator.GetClipById(collitionAnimator.DefaultClipId).name);
-            if (base.gameObject.GetComponent<MoveScript>() != null)
+            animator.Play(animator.GetClipById(collisionAnimator.DefaultClipId).name);
+            if (GetComponent<MoveScript>() != null)
             {
-                base.gameObject.GetComponent<MoveScript>().isMove = false;
+                GetComponent<MoveScript>().isMove = false;
             }
 
             // Polls each frame until the default clip stops, then removes the effect and, if
             // isDestroy, the projectile.
-            while (animator.IsPlaying(animator.GetClipById(collitionAnimator.DefaultClipId).name))
+            while (animator.IsPlaying(animator.GetClipById(collisionAnimator.DefaultClipId).name))
             {
                 yield return null;
             }
@@ -276,7 +275,7 @@ public class InfoWeapon : MonoBehaviour
             Destroy(animator.gameObject);
             if (isDestroy)
             {
-                Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }
@@ -286,18 +285,18 @@ public class InfoWeapon : MonoBehaviour
     /// </summary>
     private IEnumerator CallAnimPosition(float y)
     {
-        if (collitionAnimator != null)
+        if (collisionAnimator != null)
         {
-            tk2dSpriteAnimator animator = Instantiate(collitionAnimator, new Vector3(base.transform.position.x, y, base.transform.position.z), base.transform.rotation) as tk2dSpriteAnimator;
-            animator.transform.parent = base.transform.parent;
+            tk2dSpriteAnimator animator = Instantiate(collisionAnimator, new Vector3(transform.position.x, y, transform.position.z), transform.rotation) as tk2dSpriteAnimator;
+            animator.transform.parent = transform.parent;
             animator.gameObject.SetActive(true);
-            animator.Play(animator.GetClipById(collitionAnimator.DefaultClipId).name);
-            if (base.gameObject.GetComponent<MoveScript>() != null)
+            animator.Play(animator.GetClipById(collisionAnimator.DefaultClipId).name);
+            if (GetComponent<MoveScript>() != null)
             {
-                base.gameObject.GetComponent<MoveScript>().isMove = false;
+                GetComponent<MoveScript>().isMove = false;
             }
 
-            while (animator.IsPlaying(animator.GetClipById(collitionAnimator.DefaultClipId).name))
+            while (animator.IsPlaying(animator.GetClipById(collisionAnimator.DefaultClipId).name))
             {
                 yield return null;
             }
@@ -305,93 +304,93 @@ public class InfoWeapon : MonoBehaviour
             Destroy(animator.gameObject);
             if (isDestroy)
             {
-                Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }
 
     private void OnTriggerEnter(Collider col)
     {
-        MoTaVatThe component = base.gameObject.GetComponent<MoTaVatThe>();
-        MoTaVatThe component2 = col.gameObject.GetComponent<MoTaVatThe>();
-        if (component2 != null)
+        MoTaVatThe ownVatThe = GetComponent<MoTaVatThe>();
+        MoTaVatThe colVatThe = col.gameObject.GetComponent<MoTaVatThe>();
+        if (colVatThe != null)
         {
             // Only projectiles with a hit animator react here. Removing the collider and sprite
             // first stops further hits and hides the projectile while the effect plays.
-            if (collitionAnimator != null)
+            if (collisionAnimator != null)
             {
-                if (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
+                if (colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
                 {
-                    Destroy(base.gameObject.collider);
-                    Destroy(base.gameObject.GetComponent<tk2dSprite>());
+                    Destroy(gameObject.collider);
+                    Destroy(GetComponent<tk2dSprite>());
                     StopCoroutine("CallAnim");
                     StartCoroutine(CallAnim());
                 }
-                else if (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.ground || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Hom_sat || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Cua_chan)
+                else if (colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.ground || colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Hom_sat || colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Cot_set || colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.ThangMay || colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Cua_chan)
                 {
-                    Destroy(base.gameObject.collider);
-                    Destroy(base.gameObject.GetComponent<tk2dSprite>());
+                    Destroy(gameObject.collider);
+                    Destroy(GetComponent<tk2dSprite>());
                     StopCoroutine("CallAnim");
                     StartCoroutine(CallAnim());
                 }
 
                 // The projectile's own MoTaVatThe is read without a null check, so a projectile
                 // reaching this line must carry one.
-                if (component.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
+                if (ownVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && (colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
                 {
-                    Destroy(base.gameObject.collider);
-                    Destroy(base.gameObject.GetComponent<tk2dSprite>());
+                    Destroy(gameObject.collider);
+                    Destroy(GetComponent<tk2dSprite>());
                     StopCoroutine("CallAnim");
                     StartCoroutine(CallAnim());
                 }
             }
 
-            CompponenRobot component3 = base.gameObject.GetComponent<CompponenRobot>();
+            CompponenRobot compponenRobot = GetComponent<CompponenRobot>();
             // A CompponenRobot projectile loses its collider on the first enemy or boss it
             // touches, so it counts only one hit.
-            if (component3 != null && (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
+            if (compponenRobot != null && (colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
             {
-                Destroy(base.gameObject.collider);
-                component3.taoLucMoi();
+                Destroy(gameObject.collider);
+                compponenRobot.taoLucMoi();
             }
         }
     }
 
     private void OnCollisionEnter(Collision col)
     {
-        MoTaVatThe component = base.gameObject.GetComponent<MoTaVatThe>();
-        MoTaVatThe component2 = col.gameObject.GetComponent<MoTaVatThe>();
-        if (component2 != null)
+        MoTaVatThe ownVatThe = GetComponent<MoTaVatThe>();
+        MoTaVatThe colVatThe = col.gameObject.GetComponent<MoTaVatThe>();
+        if (colVatThe != null)
         {
-            if (collitionAnimator != null)
+            if (collisionAnimator != null)
             {
-                if (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
+                if (colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Player)
                 {
-                    Destroy(base.gameObject.collider);
-                    Destroy(base.gameObject.GetComponent<tk2dSprite>());
+                    Destroy(gameObject.collider);
+                    Destroy(GetComponent<tk2dSprite>());
                     // The collision path also strips the projectile's own animator so that only
                     // the spawned effect animates.
-                    if (base.gameObject.GetComponent<tk2dSpriteAnimator>() != null)
+                    if (GetComponent<tk2dSpriteAnimator>() != null)
                     {
-                        Destroy(base.gameObject.GetComponent<tk2dSpriteAnimator>());
+                        Destroy(GetComponent<tk2dSpriteAnimator>());
                     }
 
                     StartCoroutine(CallAnim());
                 }
 
                 // Unlike the trigger path, only Enemy is matched here, not Boss_Enemy.
-                if (component.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy)
+                if (ownVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.AttackPlayer && colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy)
                 {
-                    Destroy(base.gameObject.collider);
-                    Destroy(base.gameObject.GetComponent<tk2dSprite>());
+                    Destroy(gameObject.collider);
+                    Destroy(GetComponent<tk2dSprite>());
                     StartCoroutine(CallAnim());
                 }
             }
 
-            CompponenRobot component3 = base.gameObject.GetComponent<CompponenRobot>();
-            if (component3 != null && (component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || component2.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
+            CompponenRobot compponenRobot = GetComponent<CompponenRobot>();
+            if (compponenRobot != null && (colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Enemy || colVatThe.typeVatThe == MoTaVatThe.TYPE_VATTHE.Boss_Enemy))
             {
-                Destroy(base.gameObject.collider);
+                Destroy(gameObject.collider);
             }
         }
 
@@ -399,17 +398,17 @@ public class InfoWeapon : MonoBehaviour
         // needs a MuaBom on its parent.
         if (type_weapon == TYPE_WEAPON.BOM_PLAYER)
         {
-            base.transform.parent.GetComponent<MuaBom>().boomNo(base.gameObject.GetComponent<tk2dSpriteAnimator>());
+            transform.parent.GetComponent<MuaBom>().boomNo(GetComponent<tk2dSpriteAnimator>());
             cameraShake.Shake();
             SoundManager.Instance.soundBomNo();
         }
 
         if (type_weapon == TYPE_WEAPON.BOM_BOSS5)
         {
-            Destroy(base.gameObject.collider);
-            Destroy(base.gameObject.GetComponent<tk2dSprite>());
+            Destroy(gameObject.collider);
+            Destroy(GetComponent<tk2dSprite>());
             // The explosion is drawn 0.8 units below the bomb's position.
-            StartCoroutine(CallAnimPosition(base.transform.position.y - 0.8f));
+            StartCoroutine(CallAnimPosition(transform.position.y - 0.8f));
             cameraShake.Shake();
             SoundManager.Instance.soundBomNo();
         }

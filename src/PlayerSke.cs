@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The hero's (and a vehicle's) animation receiver, the sendMessageTarget of its ControlPlayer:
 /// each message plays that state's clip on track 0 and hands the TrackEntry back to setTrackSke,
-/// attacks with checkActack so that speedAttack applies. ControlPlayer ends an attack or a hit
+/// attacks with checkAttack so that speedAttack applies. ControlPlayer ends an attack or a hit
 /// when its clip is over.
 /// </summary>
 public class PlayerSke : MonoBehaviour {

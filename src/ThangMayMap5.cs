@@ -39,7 +39,7 @@ public class ThangMayMap5 : MonoBehaviour {
             isDuoi = false;
             controlPlayer.transform.position = new Vector3(transform.position.x, yDungT, controlPlayer.transform.position.z);
         }
-        controlPlayer.isEffectBoddy = true;
+        controlPlayer.isEffectBody = true;
 
         // The two waits total three seconds: the move to the far stop happens after two, control
         // returns after one more.
