@@ -186,7 +186,7 @@ public class RobotR14 : MonoBehaviour {
             // setupAttack2 instead.
             if (objInfo_2.type_weapon == InfoWeapon.TYPE_WEAPON.BAN_XA)
             {
-                objectAttack2.SetActive(true);;    //n?
+                objectAttack2.SetActive(true);    //n?
 
                 objInfo_2.skeMain = this.gameObject;       //chay duoi mau ban
                 objInfo_2.AttackWeapon();          //g·n cho ??ch nhæm
