@@ -92,7 +92,7 @@ public static partial class Scenes
 
         GameObject reward = Obj("DaylyReward");
         DaylyReward daily = Add<DaylyReward>(reward);
-        daily.tmGole = select.txtCoin;
+        daily.tmGold = select.txtCoin;
         daily.DayReward = Obj("DayReward", reward.transform);
         for (int i = 1; i <= 5; i++) Text("gift" + i, Add<tk2dSprite>("day" + i, daily.DayReward.transform).transform, (i * 1000).ToString());
         Button("touchBtnReward", reward, reward.transform);
@@ -108,10 +108,10 @@ public static partial class Scenes
         setting.isSelectMap = isSelectMap;
         setting.group1 = Obj("group1", go.transform, -2, 2.9f, -5);
         setting.group2 = Obj("group2", go.transform, 10, 1.9f, -5);
-        setting.toggeMusic = Button("btnMusicTouch", go, setting.group1.transform).AddComponent<tk2dSprite>();
-        Text("txtMusic", setting.toggeMusic.transform);
-        setting.toggeSound = Button("btnSoundTouch", go, setting.group2.transform).AddComponent<tk2dSprite>();
-        Text("txtSound", setting.toggeSound.transform);
+        setting.toggleMusic = Button("btnMusicTouch", go, setting.group1.transform).AddComponent<tk2dSprite>();
+        Text("txtMusic", setting.toggleMusic.transform);
+        setting.toggleSound = Button("btnSoundTouch", go, setting.group2.transform).AddComponent<tk2dSprite>();
+        Text("txtSound", setting.toggleSound.transform);
         Button("btnBackTouch", go, go.transform);
         return setting;
     }
@@ -125,7 +125,7 @@ public static partial class Scenes
         tut.map1 = map1 ?? Obj("map1", go.transform, active: false);
         tut.bgText = Button("changeTut", go, go.transform);
         tut.bgText.AddComponent<BoxCollider>().enabled = false;
-        tut.textTuturial = Text("textTuturial", tut.bgText.transform);
+        tut.textTutorial = Text("textTutorial", tut.bgText.transform);
         tut.btnShop = Button("btnShopTouch", screen, go.transform, active: false);
         tut.btnUpgrade = btnUpgrade;
         btnUpgrade.transform.parent = go.transform;
@@ -140,7 +140,7 @@ public static partial class Scenes
         Sound();
         GameObject go = Obj("ControlAchie");
         Add<ControlAchie>(go);
-        Button("gotoSelecMap", go, go.transform);
+        Button("gotoSelectMap", go, go.transform);
         tk2dTextMesh coin = Text("tmCoin", go.transform), gem = Text("tmGem", go.transform);
         Add<EffectGold>(coin.gameObject);
         Add<EffectGold>(gem.gameObject);

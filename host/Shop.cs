@@ -76,7 +76,7 @@ public static partial class Scenes
         hero.tmGold = shop.txtCoin;
         hero.tmGem = shop.txtGem;
         hero.light = Obj("light", group.transform);
-        hero.comming = Text("comming", group.transform, "Sắp ra mắt");
+        hero.coming = Text("coming", group.transform, "Sắp ra mắt");
         hero.bongHeros = new Material[5];
         hero.heros = new GameObject[5];
         float[] x = { 1.45f, 4f, 6.68f, 9.08f, -0.91f };

@@ -14,7 +14,7 @@ public class ControlAchie : MonoBehaviour {
 	/// <summary>
 	/// Back button of the achievements screen; returns to map selection.
 	/// </summary>
-	void gotoSelecMap() {
+	void gotoSelectMap() {
 		SoundManager.Instance.btnClickTouch();
 		Application.LoadLevel ("SelectMap");
 	}

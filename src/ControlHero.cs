@@ -7,7 +7,7 @@ public class ControlHero : MonoBehaviour {
 	public SkeletonAnimation heroSpine2;
 	public SkeletonAnimation heroSpine4;
 	public SkeletonAnimation heroSpine5;
-	public tk2dTextMesh comming;
+	public tk2dTextMesh coming;
 	public GameObject notification;
 	public Material[] bongHeros;
 	private bool moving=false;
@@ -46,16 +46,16 @@ public class ControlHero : MonoBehaviour {
 	/// twice at 0.15 s intervals, for about 0.45 s in total. The SkeletonAnimation is re-enabled at
 	/// the end.
 	/// </summary>
-	IEnumerator setShadowHero(int idDero){
-		heros[idDero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=false;
-		heros[idDero].transform.GetChild(0).renderer.material=bongHeros[idDero];
+	IEnumerator setShadowHero(int idHero){
+		heros[idHero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=false;
+		heros[idHero].transform.GetChild(0).renderer.material=bongHeros[idHero];
 		yield return new WaitForSeconds(0.15f);
-		heros[idDero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=true;
+		heros[idHero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=true;
 		yield return new WaitForSeconds(0.15f);
-		heros[idDero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=false;
-		heros[idDero].transform.GetChild(0).renderer.material=bongHeros[idDero];
+		heros[idHero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=false;
+		heros[idHero].transform.GetChild(0).renderer.material=bongHeros[idHero];
 		yield return new WaitForSeconds(0.15f);
-		heros[idDero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=true;
+		heros[idHero].transform.GetChild(0).gameObject.GetComponent<SkeletonAnimation>().enabled=true;
 	}
 	void touchHero1(){
 		if(moving) return;
@@ -591,13 +591,13 @@ public class ControlHero : MonoBehaviour {
 		moving=false;
 	}
 	public void changeStateHero(){
-		// Slot index 2 has no buyable hero and shows only the "comming" label, so the equip button
+		// Slot index 2 has no buyable hero and shows only the "coming" label, so the equip button
 		// and state lookup are skipped for it.
 		if(idChinh==2){
-			comming.gameObject.SetActive(true);
+			coming.gameObject.SetActive(true);
 			return;
 		}
-		comming.gameObject.SetActive(false);
+		coming.gameObject.SetActive(false);
 		// The hero in slot 3 does not get the "choose" animation set.
 		if(idChinh!=3){
 			heros[idChinh].transform.GetChild(0).GetComponent<SkeletonAnimation>().AnimationName="choose";

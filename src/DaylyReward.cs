@@ -8,7 +8,7 @@ public class DaylyReward : MonoBehaviour {
 	public const string DAY_REWARD = "DAY_REWARD";
 	
 	public GameObject DayReward;
-	public tk2dTextMesh tmGole;
+	public tk2dTextMesh tmGold;
 	private int curGift;
 	// Use this for initialization
 	void Start () {
@@ -56,7 +56,7 @@ public class DaylyReward : MonoBehaviour {
 	private void touchBtnReward(){
 		// Example: streak 7 pays (2 + 1) * 1000 = 3000 gold.
 		GameSetting.setGold(GameSetting.getGold() + (curGift%5 + 1)*1000);
-		tmGole.text = string.Empty + GameSetting.getGold();
+		tmGold.text = string.Empty + GameSetting.getGold();
 		gameObject.SetActive(false);
 	}
 	

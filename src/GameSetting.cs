@@ -26,7 +26,7 @@ public class GameSetting : MonoBehaviour {
 	/// A missing key counts as on. Any stored value other than 1 counts as off.
 	/// </summary>
 	public static bool isMusicOn() {
-		return (PlayerPrefs.GetInt (MUSIC_MANAGER, 1) == 1) ? true : false;
+		return PlayerPrefs.GetInt (MUSIC_MANAGER, 1) == 1;
 	}
 	
 	/// <summary>
@@ -42,7 +42,7 @@ public class GameSetting : MonoBehaviour {
 	}
 	
 	public static bool isSoundOn() {
-		return (PlayerPrefs.GetInt (SOUND_MANAGER, 1) == 1) ? true : false;
+		return PlayerPrefs.GetInt (SOUND_MANAGER, 1) == 1;
 	}
 	
 	public static void setSound(bool isSoundOn) {
@@ -58,7 +58,7 @@ public class GameSetting : MonoBehaviour {
 	/// Returns 0 when no gem value has been stored yet.
 	/// </summary>
 	public static 	int getGem() {
-		return (int)PlayerPrefs.GetInt (GEM_MANAGER,0);
+		return PlayerPrefs.GetInt (GEM_MANAGER,0);
 	}
 
 	public static void setGem(int newGem) {
@@ -70,7 +70,7 @@ public class GameSetting : MonoBehaviour {
 	/// Returns 0 when no gold value has been stored yet.
 	/// </summary>
 	public static 	int getGold() {
-		return (int)PlayerPrefs.GetInt (GOLD_MANAGER,0);
+		return PlayerPrefs.GetInt (GOLD_MANAGER,0);
 	}
 	
 	public static void setGold(int newGold) {

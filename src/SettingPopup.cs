@@ -4,7 +4,7 @@ using UnityEngine;
 /// Music and sound toggles. Each toggle sprite and its child label reflect the stored setting.
 /// </summary>
 public class SettingPopup : MonoBehaviour {
-	public tk2dSprite toggeMusic, toggeSound;
+	public tk2dSprite toggleMusic, toggleSound;
 	public bool isSelectMap = false;
 	int idOn, idOff;
 	public ControlBg controlBgMap1;
@@ -54,18 +54,18 @@ public class SettingPopup : MonoBehaviour {
 	
 	public void checkMusic() {
 		if (GameSetting.isMusicOn ()) {
-			toggeMusic.SetSprite(idOn);
-			toggeMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
+			toggleMusic.SetSprite(idOn);
+			toggleMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
 		} else {
-			toggeMusic.SetSprite(idOff);
-			toggeMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
+			toggleMusic.SetSprite(idOff);
+			toggleMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
 		}
 		if (GameSetting.isSoundOn ()) {
-			toggeSound.SetSprite(idOn);
-			toggeSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
+			toggleSound.SetSprite(idOn);
+			toggleSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
 		} else {
-			toggeSound.SetSprite(idOff);
-			toggeSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
+			toggleSound.SetSprite(idOff);
+			toggleSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
 		}
 	}
 
@@ -73,12 +73,12 @@ public class SettingPopup : MonoBehaviour {
 		SoundManager.Instance.btnClickTouch();
 		if(GameSetting.isMusicOn()){
 			GameSetting.setMusic(false);
-			toggeMusic.SetSprite(idOff);
-			toggeMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
+			toggleMusic.SetSprite(idOff);
+			toggleMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
 		}else{
 			GameSetting.setMusic(true);
-			toggeMusic.SetSprite(idOn);
-			toggeMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
+			toggleMusic.SetSprite(idOn);
+			toggleMusic.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
 		}
 		Debug.Log (CreateMapDuoiDat.indexMap1);
 		// Restarts background music through the control for the current map. 0 or 1 uses
@@ -99,12 +99,12 @@ public class SettingPopup : MonoBehaviour {
 		SoundManager.Instance.btnClickTouch();
 		if(GameSetting.isSoundOn()){
 			GameSetting.setSound(false);		
-			toggeSound.SetSprite(idOff);
-			toggeSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
+			toggleSound.SetSprite(idOff);
+			toggleSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "Off";
 		}else{
 			GameSetting.setSound(true);		
-			toggeSound.SetSprite(idOn);
-			toggeSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
+			toggleSound.SetSprite(idOn);
+			toggleSound.transform.GetChild(0).GetComponent<tk2dTextMesh>().Key = "On";
 		}
 	}
 }

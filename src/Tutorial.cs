@@ -10,7 +10,7 @@ public class Tutorial : MonoBehaviour {
 	public GameObject hand;
 	public GameObject map1;
 	public GameObject bgText;
-	public tk2dTextMesh textTuturial;
+	public tk2dTextMesh textTutorial;
 	public GameObject btnUpgrade;
 	// Use this for initialization
 	void Start () {
@@ -28,18 +28,18 @@ public class Tutorial : MonoBehaviour {
 		// Steps 0 to 6 each place the hand and text. Any other value changes nothing.
 		switch(getTutorial()){
 			case 0:
-			textTuturial.Key = "guide_4";
+			textTutorial.Key = "guide_4";
 			btnShop.SetActive(true);
 			break;
 			
 			case 1:
-			textTuturial.Key = "guide_5";
+			textTutorial.Key = "guide_5";
 			hand.transform.localPosition = new Vector3(2.7f,3.8f,-1);
 			bgText.transform.localPosition = new Vector3(4f,0.75f,-1);
 			break;
 			
 			case 2:
-			textTuturial.Key = "guide_6";
+			textTutorial.Key = "guide_6";
 			btnUpgrade.transform.localPosition = new Vector3(btnUpgrade.transform.localPosition.x,4.43f,0);
 			btnUpgrade.transform.GetChild(0).GetComponent<tk2dSprite>().SetSprite(50);
 			bgText.transform.localPosition = new Vector3(5f,0.75f,-1);
@@ -47,7 +47,7 @@ public class Tutorial : MonoBehaviour {
 			break;
 			
 			case 3:
-			textTuturial.Key = "guide_7";
+			textTutorial.Key = "guide_7";
 			hand.SetActive(false);
 			// Step 3 has no hand and waits for a tap on the text box. changeTut then moves to 4
 			// and turns the collider off.
@@ -55,7 +55,7 @@ public class Tutorial : MonoBehaviour {
 			break;
 			
 			case 4:
-			textTuturial.Key = "guide_8";
+			textTutorial.Key = "guide_8";
 			hand.SetActive(true);
 			hand.transform.localPosition = new Vector3(0.4f,0.88f,-1);
 			// A 180 degree turn on x flips the hand to point the other way.
@@ -63,14 +63,14 @@ public class Tutorial : MonoBehaviour {
 			break;
 			
 			case 5:
-			textTuturial.Key = "guide_9";
+			textTutorial.Key = "guide_9";
 			hand.transform.localPosition = new Vector3(1f,1.7f,-1);
 			bgText.transform.localPosition = new Vector3(4f,3.14f,-1);
 			map1.SetActive(true);
 			break;
 			
 			case 6:
-			textTuturial.Key = "guide_10";
+			textTutorial.Key = "guide_10";
 			hand.transform.localPosition = new Vector3(4.2f,0.85f,-4);
 			bgText.transform.localPosition = new Vector3(4f,0.68f,-3.5f);
 			map1.SetActive(false);

@@ -24,10 +24,10 @@ public class AchievementTests
             Assert.Equal(1, DetailAchieve.isReceive(4));
             Assert.Equal(1500, GameSetting.getGold());
 
-            s.Run("tap gotoSelecMap", "tap GotoAchievement");
+            s.Run("tap gotoSelectMap", "tap GotoAchievement");
             Assert.DoesNotContain("touchReview", s.Run("show"));
             Assert.Equal(1500, GameSetting.getGold());
-            Assert.Contains("scene: SelectMap", s.Run("tap gotoSelecMap"));
+            Assert.Contains("scene: SelectMap", s.Run("tap gotoSelectMap"));
         }
     }
 

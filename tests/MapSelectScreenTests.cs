@@ -67,15 +67,15 @@ public class MapSelectScreenTests
         using (Session s = new Session("DAY_GAME=1"))
         {
             string first = s.Run("tap clickBtnPlay", "show");
-            Assert.Contains("textTuturial: Vào cửa hàng", first);
+            Assert.Contains("textTutorial: Vào cửa hàng", first);
             Assert.Null(Session.Find("touchBtnReward"));
             Assert.Null(Session.Find("btnMap1"));
             Assert.Contains("scene: shopScene", s.Run("tap btnShopTouch"));
             Assert.Equal(1, Tutorial.getTutorial());
 
             Tutorial.setTutorial(5);
-            Assert.Contains("textTuturial: Chọn bản đồ Công ty", s.Load("SelectMap") + s.Run("show"));
-            Assert.Contains("textTuturial: Bấm Tấn công", s.Run("tap btnMap1", "show"));
+            Assert.Contains("textTutorial: Chọn bản đồ Công ty", s.Load("SelectMap") + s.Run("show"));
+            Assert.Contains("textTutorial: Bấm Tấn công", s.Run("tap btnMap1", "show"));
             Assert.Equal(6, Tutorial.getTutorial());
             Assert.Contains("txtMap:", s.Run("tap btnCloseTouch", "show"));
             Assert.Contains("scene: testSpine", s.Run("tap btnAttackTouch"));

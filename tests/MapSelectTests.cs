@@ -65,7 +65,7 @@ public class MapSelectTests
         {
             s.Run("tap clickBtnPlay");
             int[] first = Quests();
-            s.Run("tap GotoAchievement", "tap gotoSelecMap");
+            s.Run("tap GotoAchievement", "tap gotoSelectMap");
             Assert.Equal("SelectMap", Engine.CurrentScene);
             Assert.Equal(first, Quests());
         }

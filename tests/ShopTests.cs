@@ -53,11 +53,11 @@ public class ShopTests
         using (Session s = new Session("DAY_GAME=1", "GOLD_MANAGER=60000"))
         {
             s.Run("tap clickBtnPlay", "tap btnShopTouch");
-            Assert.Contains("textTuturial: Chọn một mục", s.Run("show"));
-            Assert.Contains("textTuturial: Chọn Nâng cấp", s.Run("tap selectUpgrade", "wait 0.4", "show"));
+            Assert.Contains("textTutorial: Chọn một mục", s.Run("show"));
+            Assert.Contains("textTutorial: Chọn Nâng cấp", s.Run("tap selectUpgrade", "wait 0.4", "show"));
             Assert.Equal(2, Tutorial.getTutorial());
-            Assert.Contains("textTuturial: Nâng cấp đủ 5 cấp", s.Run("tap touchUpgrade", "show"));
-            Assert.Contains("textTuturial: Quay lại bản đồ", s.Run("tap changeTut", "show"));
+            Assert.Contains("textTutorial: Nâng cấp đủ 5 cấp", s.Run("tap touchUpgrade", "show"));
+            Assert.Contains("textTutorial: Quay lại bản đồ", s.Run("tap changeTut", "show"));
             Assert.Contains("no button changeTut", s.Run("tap changeTut"));
             Assert.Contains("scene: SelectMap", s.Run("tap btnReturnTut"));
             Assert.Equal(5, Tutorial.getTutorial());
