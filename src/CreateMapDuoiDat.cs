@@ -1673,12 +1673,12 @@ public class CreateMapDuoiDat : MonoBehaviour
 			
 			
 			// random co and ho
-			int tileRandoCoVaHo = UnityEngine.Random.Range(0, 100);
+			int tileRandomCoVaHo = UnityEngine.Random.Range(0, 100);
 			
 			bool luc1Len = false;
 			// A hole is made by advancing the cursor one ground width without adding a piece. With
 			// tileXuatHienHo = 10, roughly one roll in ten leaves a gap.
-			if(tileRandoCoVaHo < tileXuatHienHo)
+			if(tileRandomCoVaHo < tileXuatHienHo)
             {
 				countWidthMap += widthLandInput;
 			} else {
@@ -3438,7 +3438,7 @@ public class CreateMapDuoiDat : MonoBehaviour
     {
 		
         countWidthTren = 0;
-		float indexCurentLand = 0;
+		float indexCurrentLand = 0;
 		while(countWidthTren < rangeMap)
         {
 			int tileRandomLand = UnityEngine.Random.Range(soLuongKhoiRdLandTrenMin, soLuongKhoiRdLandTrenMax);
@@ -3516,7 +3516,7 @@ public class CreateMapDuoiDat : MonoBehaviour
 							if(countWidthTren < rangeMap)
                             {
 								
-								// indexCurentLand becomes the tallest of the next xetCacLandTiep
+								// indexCurrentLand becomes the tallest of the next xetCacLandTiep
 								// pieces, so each platform clears all the ground beneath it.
 								for(int j = 0; j < xetCacLandTiep; j++)
                                 {
@@ -3526,11 +3526,11 @@ public class CreateMapDuoiDat : MonoBehaviour
 									}
 									if(j == 0)
                                     {
-										indexCurentLand = arrLandInfo[indexBack + i + j + 1].height;
+										indexCurrentLand = arrLandInfo[indexBack + i + j + 1].height;
 									} else {
-										if(indexCurentLand < arrLandInfo[indexBack + i + j + 1].height)
+										if(indexCurrentLand < arrLandInfo[indexBack + i + j + 1].height)
                                         {
-											indexCurentLand = arrLandInfo[indexBack + i + j + 1].height;
+											indexCurrentLand = arrLandInfo[indexBack + i + j + 1].height;
 										}
 								
 									}
@@ -3541,7 +3541,7 @@ public class CreateMapDuoiDat : MonoBehaviour
 								float checkHeightKhoi;
 								// Platforms too close to the ground are pushed up by at least 0.2.
 								// The width change is reduced by 0.2, which tightens the gap.
-								if(oldHLand < indexCurentLand + khoangCachHeightThem)
+								if(oldHLand < indexCurrentLand + khoangCachHeightThem)
                                 {
 									checkWidthKhoi = -0.2f + UnityEngine.Random.Range(minRdWidthT, indexRdWidthT);
 									checkHeightKhoi = 0.2f + UnityEngine.Random.Range(minRdHeightT, indexRdHeightT);
@@ -3575,9 +3575,9 @@ public class CreateMapDuoiDat : MonoBehaviour
 								
 								// This clamps the platform height to between the ground clearance
 								// and maxHeight minus the clearance.
-								if(oldHLand < indexCurentLand + khoangCachHeightThem)
+								if(oldHLand < indexCurrentLand + khoangCachHeightThem)
                                 {
-									oldHLand = indexCurentLand + khoangCachHeightThem;
+									oldHLand = indexCurrentLand + khoangCachHeightThem;
 								} else if(oldHLand > maxHeight - khoangCachHeightThem)
                                 {
 									oldHLand = maxHeight - khoangCachHeightThem;
@@ -3596,7 +3596,7 @@ public class CreateMapDuoiDat : MonoBehaviour
 								// With probability tileComboLand, a second platform continues in
 								// the same direction, but only when the first one is strictly
 								// inside the height band.
-								if(oldHLand > indexCurentLand + khoangCachHeightThem
+								if(oldHLand > indexCurrentLand + khoangCachHeightThem
 									&& oldHLand < maxHeight - khoangCachHeightThem
 									&& UnityEngine.Random.Range(0, 100) < tileComboLand)
                                 {
@@ -3609,11 +3609,11 @@ public class CreateMapDuoiDat : MonoBehaviour
 										}
 										if(j == 0)
                                         {
-											indexCurentLand = arrLandInfo[indexBack + i + j + 1].height;
+											indexCurrentLand = arrLandInfo[indexBack + i + j + 1].height;
 										} else {
-											if(indexCurentLand < arrLandInfo[indexBack + i + j + 1].height)
+											if(indexCurrentLand < arrLandInfo[indexBack + i + j + 1].height)
                                             {
-												indexCurentLand = arrLandInfo[indexBack + i + j + 1].height;
+												indexCurrentLand = arrLandInfo[indexBack + i + j + 1].height;
 											}
 									
 										}
@@ -3628,9 +3628,9 @@ public class CreateMapDuoiDat : MonoBehaviour
 									oldXLand += checkWidthKhoi;
 									oldHLand += checkHeightKhoi;
 									
-									if(oldHLand < indexCurentLand + khoangCachHeightThem)
+									if(oldHLand < indexCurrentLand + khoangCachHeightThem)
                                     {
-										oldHLand = indexCurentLand + khoangCachHeightThem;
+										oldHLand = indexCurrentLand + khoangCachHeightThem;
 									} else if(oldHLand > maxHeight - khoangCachHeightThem)
                                     {
 										oldHLand = maxHeight - khoangCachHeightThem;
