@@ -340,7 +340,6 @@ public class ControlHero : MonoBehaviour {
 		}
 	}
 	public void checkChangeItem2(){
-		int stateEquip2= getEquipState(2);
 		if(heroSpine2.skeleton.skin.name.Equals("pro")) return;
 		if(ControlUpgrade.getUpgradeItem(1,2)>=5 && ControlUpgrade.getUpgradeItem(2,2)>=5 && ControlUpgrade.getUpgradeItem(3,2)>=5&&ControlUpgrade.getUpgradeItem(4,2)>=5){
 			Spine.Skin skin = heroSpine2.skeleton.data.FindSkin("pro");
@@ -404,7 +403,6 @@ public class ControlHero : MonoBehaviour {
 		}
 	}
 	public void checkChangeItem4(){
-		int p5e4= getEquipState(4);
 		if(heroSpine5.skeleton.skin.name.Equals("pro")) return;
 
 		if(ControlUpgrade.getUpgradeItem(1,4)>=5 && ControlUpgrade.getUpgradeItem(2,4)>=5 && ControlUpgrade.getUpgradeItem(3,4)>=5&&ControlUpgrade.getUpgradeItem(4,4)>=5){
@@ -477,7 +475,6 @@ public class ControlHero : MonoBehaviour {
 		}
 	}
 	public void checkChangeItem3(){
-		int state3 = getEquipState(3);
 		if(heroSpine4.skeleton.skin.name.Equals("pro")) return;
 		// Hero 3 changes appearance only when all four items reach level 5. Partial upgrades show
 		// no change.
